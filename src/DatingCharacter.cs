@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DatingCharacter : MonoBehaviour
+{
+	public SkinnedMeshRenderer bodymesh;
+	public SkinnedMeshRenderer eyelashMesh;
+
+	void Start()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ResultScene : MonoBehaviour
+{
+    public Transform[] locators;
+    public Transform curCamera;
+
+    void Start()
+    {
+    }
+}

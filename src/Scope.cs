@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Scope : MonoBehaviour
+{
+	public Vector3 zoompos;
+}

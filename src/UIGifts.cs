@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class UIGifts : MonoBehaviour
+{
+	public void Close ()
+	{
+		Global.code.mainPanelManager.PanelAnim (3);
+	}
+}

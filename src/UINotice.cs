@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UINotice : MonoBehaviour
+{
+
+    public void ShowNotice()
+    {
+        gameObject.SetActive(true);
+    }
+}
