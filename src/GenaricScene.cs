@@ -32,7 +32,7 @@ public class GenaricScene : MonoBehaviour
 
 		if (music)
 		{
-			MusicPlayer.code.PlayMusic(music, true);
+			MusicPlayer.code.PlayMusic(music, true, 1f);
 		}
 
 		if (reflectionProbes.Length != 0)

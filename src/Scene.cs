@@ -99,7 +99,7 @@ public class Scene : MonoBehaviour
 
             MusicPlayer.code.PlayMusic(RM.code.combatMusics[UnityEngine.Random.Range(0, RM.code.combatMusics.Length)], true, 0.25f);
 
-            if (Global.code.curmission.missionType == MissionType.normal)
+            if (Global.code.curmission.missionType == MissionType.eliminate)
             {
                 Global.code.uiCombat.txtWaves.transform.parent.gameObject.SetActive(false);
             }
@@ -404,7 +404,7 @@ public class Scene : MonoBehaviour
 
                 if (hasWon)
                 {
-                    if(Global.code.curmission.missionType == MissionType.normal)
+                    if(Global.code.curmission.missionType == MissionType.eliminate)
                     {
                     }
                     else if(Global.code.curmission.missionType == MissionType.survival)

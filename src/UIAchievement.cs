@@ -50,7 +50,7 @@ public class UIAchievement : MonoBehaviour
             
             switch (_item.curState)
             {
-                case AchievementState.Invalid:
+                case AchievementState.Doing:
                     btn.interactable = false;
                     break;
                 case AchievementState.Finish:

@@ -107,7 +107,7 @@ public class UIAgent : MonoBehaviour
 
         Global.code.curScene = Utility.Instantiate(Resources.Load<Transform>("PlotScenes/" + girl.idleSceneName)).gameObject;
         Global.code.curScene.transform.position = Vector3.zero;
-        Global.code.curScene.GetComponent<PlotScene>().Initeract(girl.idleInteractionIndex);
+        Global.code.curScene.GetComponent<PlotScene>().Initeract(girl.idleInteractionIndex, false, -1);
         OpenInterplays();
     }
 
