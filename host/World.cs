@@ -25,6 +25,7 @@ internal static class World
         AddPlotScene("Extraction", "Vera", true);
         AddPlotScene("Confession", "Vera", true);
         Engine.RegisterScene("World", BuildWorld);
+        Dates.Register();
     }
 
     // ---- prefabs ----
