@@ -168,6 +168,7 @@ internal static class Panels
         UIInventory inventory = global.uiInventory = Panel<UIInventory>(overlayRoot);
         inventory.itemicon = Icon<InventoryItemIcon>("Inventory Item Icon", i => i.gameObject.AddComponent<Button>());
         inventory.modIconPrefab = Icon<GunModIcon>("Gun Mod Icon", i => Put(i, "buttonInstall", i.transform).AddComponent<Button>());
+        inventory.modIconPrefab.GetComponent<GunModIcon>().disabled.SetActive(false); // shown only when another scope is bought
         Fill(inventory);
         UIFile file = global.uiFile = Fill(Panel<UIFile>(overlayRoot));
         UISettings settings = global.uiSettings = BuildSettings(overlayRoot);
