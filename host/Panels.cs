@@ -45,6 +45,7 @@ internal static class Panels
         combat.objectivePrefab = TextHolder<Transform>("Objective");
         combat.girlCombatIconPrefab = Icon<GirlCombatIcon>("Girl Combat Icon");
         Fill(combat);
+        combat.txtAddCash.gameObject.AddComponent<Animation>();
 
         // Main panels.
         UIAgent agent = global.uiAgent = Panel<UIAgent>(mainRoot);

@@ -16,6 +16,7 @@ internal static class World
     {
         prefabs = new Dictionary<string, Transform>();
         RegisterItems();
+        Maps.Register();
         AddAchievement("Reach Level 5", AchievementType.Level_5, 5, 500, 100, "Medkit");
         AddAchievement("Kill 10 Enemies", AchievementType.Kill_10, 10, 1000, 200, "HE Grenade");
         AddPlotScene("Anna Room", "Anna", false);
@@ -296,6 +297,7 @@ internal static class World
         info.AllAchievements.Add(new SteamAchiData { Name = "TIME_500M", m_eAchievementKey = SteamAchievementKeys.TIME_500M, Value = 500 });
 
         Panels.Build(global);
+        Boards.Build(global);
     }
 
     static Girl AddGirl(Transform parent, string name, string zh, string job, string jobZh, bool unlocked, bool hidden)
@@ -373,6 +375,7 @@ internal static class World
         data.civilianNumber = 2;
         data.friendlyNumber = 2;
         data.possibleFriendlyWeapons = new[] { prefabs["Assault Rifle"] };
+        Maps.Fill(data);
         return m;
     }
 
@@ -414,6 +417,7 @@ internal static class World
         rm.rifleGrenade = Throwable(Asset("Rifle Grenade").gameObject, 120f, 10f, 0f);
         rm.smokeGrenade = Throwable(Asset("Smoke Grenade").gameObject, 0f, 10f, 0f);
         rm.muzzleFlash = Asset("Muzzle Flash");
+        rm.fpsPlayer = Maps.Player;
         rm.femaleVoices = new[] { MakeVoice("voice A"), MakeVoice("voice B") };
         rm.emptyIcon = Build.Tex("empty");
         rm.emptyAgent = Build.Tex("empty agent");

@@ -25,6 +25,8 @@ public class UIInstructions : MonoBehaviour
 		panelParty.SetActive (false);
 		panelStrategy.SetActive (false);
 		panelWorld.SetActive (false);
+		panelGeneral.SetActive (false);
+		panelHints.SetActive (false);
 	}
 
 	public void ResetInstructions ()

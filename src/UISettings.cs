@@ -181,7 +181,7 @@ public class UISettings:MonoBehaviour{
 
 	public void ChangeRadioVolume(float val)
 	{
-		masterMixer.SetFloat("SFXVolume", val);
+		masterMixer.SetFloat("RadioVolume", val);
 		radioVolume = val;
 	}
 
@@ -348,6 +348,7 @@ public class UISettings:MonoBehaviour{
             }
             ChangeMusicVolume(musicVolume);
 			ChangeSFXVolume(sfxVolume);
+			ChangeRadioVolume(radioVolume);
 			ChangeSensitivity(mouseSensitivity);
 			ChangeFOV(fov);
             ChangeVsync(vsync);

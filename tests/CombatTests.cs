@@ -1,0 +1,148 @@
+// Missions through the host: a map loads after Ready, everyone spawns and fights, the player gives
+// orders, and the mission ends in its results; with the rules of damage, winning, losing and reward.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CombatTests
+{
+    static readonly StringWriter Out = new StringWriter();
+
+    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
+
+    static void StartMission(int icon, int difficulty)
+    {
+        Host.Start(Play.Fresh());
+        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1", "call UICampaign Open",
+            "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", "wait 5");
+    }
+
+    // A hit as the ballistics stand-in hands it to a unit's body zone.
+    static void HitBody(Transform unit, float damage, float piercing)
+    {
+        unit.GetComponentsInChildren<CrashData>().First(z => z.crashtype == CrashData.CrashType.Body).TakeDamage(null, damage, piercing);
+    }
+
+    static Girl Anna { get { return Global.code.girls.GetItemWithName("Anna").GetComponent<Girl>(); } }
+
+    [Fact]
+    public void AfterReadyTheMapSpawnsEveryoneWhoFightUntilTheSquadIsEliminated()
+    {
+        StartMission(0, 1);
+        Assert.Equal("Harbor", Application.loadedLevelName);
+        Assert.Equal(4, Scene.code.friendlies.items.Count);
+        Assert.Equal(3, Scene.code.enemies.items.Count);
+        Assert.Equal(2, Scene.code.civilians.items.Count);
+        Assert.Single(Global.code.uiCombat.girlCombatIconGroup.Cast<Transform>());
+        Assert.StartsWith("4:5", Global.code.uiCombat.timer.text);
+        Assert.False(Scene.code.canWin);
+
+        for (int i = 0; i < 60 && Scene.code.moneyEarned == 0; i++) Do("wait 1");
+        Assert.Contains(Global.code.uiCombat.rollHintPanel.transform.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text.Contains(" killed Enemy"));
+        Do("wait 90");
+        Assert.All(Scene.code.enemies.items, e => Assert.Equal("D", e.tag));
+        Assert.True(Scene.code.canWin);
+        Assert.Equal(3 * (50 + Global.code.curmission.level), Scene.code.moneyEarned);
+    }
+
+    [Fact]
+    public void PlayerSwitchesWeaponsStartsTheMedkitOrdersTheTeamOpensDoorsAndWatchesTeammatesAfterDeath()
+    {
+        StartMission(0, 1);
+        ID player = PlayerControl.code._ID;
+        Do("key Alpha2");
+        Assert.Same(Global.code.playerGirl.pistol, player.itemInHand);
+        Do("key Alpha1");
+        Assert.Same(Global.code.playerGirl.rifle, player.itemInHand);
+
+        HitBody(player.transform, 60f, 1f);
+        Assert.Equal(40f, player.health);
+        // The host presses the button for one frame: the medkit starts, and stops as it is let go.
+        Do("key Alpha4", "mouse 0");
+        Assert.Same(RM.code.medkit, player.itemInHand);
+        Assert.True(PlayerControl.code.isUsing);
+        Do("wait 0.02");
+        Assert.True(Global.code.uiCombat.usingItemPanel.activeSelf);
+        Assert.Equal("Using Medkit", Global.code.uiCombat.txtUsingTitle.text);
+        Assert.Equal(0.01f, Global.code.uiCombat.usingProgressBar.fillAmount);
+        Assert.False(PlayerControl.code.isUsing);
+
+        Character anna = Scene.code.blueteam.items[0].GetComponent<Character>();
+        Do("key Z");
+        Assert.Equal(0f, PlayerControl.code.targetMarkerBlue.position.y, 3);
+        Assert.True(PlayerControl.code.targetMarkerBlue.position.z > player.transform.position.z);
+        Assert.Null(anna.goalTarget.parent);
+        Do("key C", "wait 0.1");
+        Assert.False(PlayerControl.code.targetMarkerBlue);
+        Assert.Same(PlayerControl.code.girlsSpawningPoints[0], anna.goalTarget.parent);
+        Do("key F", "wait 0.02");
+        Assert.True(Scene.code.doors.items[0].GetComponent<DoorInteraction>().doorStatus);
+        Assert.Equal("Close door.", Global.code.uiCombat.hint.text);
+
+        HitBody(player.transform, 1000f, 1f);
+        Assert.Equal("D", player.tag);
+        Do("wait 5.5");
+        Assert.True(Global.code.freecamera.activeSelf);
+        Assert.False(PlayerControl.code.deathEffect.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void WinPaysRewardBonusAndEarningsRaisesStarsLevelAndAffectionAndLeaveShowsThem()
+    {
+        StartMission(0, 2);
+        Mission raid = Global.code.curmission;
+        Do("wait 90");
+        int money = Global.code.money, earned = Scene.code.moneyEarned, affection = Anna.affectionExp;
+        Do("key Tab", "wait 3");
+        Assert.Equal(money + 1500 + 300 + earned, Global.code.money);
+        Assert.True(Global.code.uiResult.winGroup.activeSelf);
+        Assert.Equal(2, raid.stars);
+        Assert.Equal(2, Global.code.curMissionLevel);
+        Assert.Equal(1, Global.code.uiResult.resultScene.locators[0].childCount);
+        Assert.True(Anna.affectionExp > affection);
+
+        Do("call UIResult ButtonLeave", "wait 3");
+        Assert.Equal("World", Application.loadedLevelName);
+        Assert.Equal("2", Global.code.uiCampaign.txtStarsEarned.text);
+        Assert.Equal(750, raid.GetReward());
+    }
+
+    [Fact]
+    public void ArmourTakesTheUnpiercedShareWhileItLastsAndLimbsHaveNone()
+    {
+        Play.Fresh();
+        ID unit = Play.Make<ID>("Unit");
+        Item vest = Play.Make<Item>("Vest");
+        unit.girl = Play.Make<Girl>("Girl", unit.transform);
+        unit.girl.armor = vest.transform;
+        unit.armorTorso = 20f;
+        unit.armorTorsoMax = 100f;
+        unit.armorHead = unit.armorHeadMax = 100f;
+        unit.HitTorso(null, 40f, 0.25f);
+        Assert.Equal(0f, unit.armorTorso);
+        Assert.Equal(80f, unit.health);
+        Assert.Equal(0f, vest.condition);
+        unit.HitHead(null, 40f, 0.5f);
+        Assert.Equal(80f, unit.armorHead);
+        Assert.Equal(60f, unit.health);
+        unit.HitLimbs(null, 30f);
+        Assert.Equal(30f, unit.health);
+    }
+
+    [Fact]
+    public void SurvivalIsWonAfterItsWavesAndAMissionIsLostWhenEveryFriendlyIsDown()
+    {
+        StartMission(1, 1);
+        Do("wait 40");
+        Assert.Equal(Scene.code.maxRounds, Scene.code.curRounds);
+        Assert.True(Scene.code.canWin);
+
+        StartMission(0, 1);
+        foreach (Transform friendly in Scene.code.friendlies.items.ToArray()) HitBody(friendly, 1000f, 1f);
+        Do("wait 1.1");
+        Assert.True(Global.code.uiResult.defeatGroup.activeSelf);
+        Assert.False(Global.code.uiResult.winGroup.activeSelf);
+        Assert.Equal(5, Global.code.mainPanelManager.currentPanelIndex);
+    }
+}
