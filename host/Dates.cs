@@ -1,6 +1,6 @@
 // The editor's part for the generic dates: one GenaricPlotScenes/<name> prefab per date of Global's
 // "Genaric Plots" (a GenaricScene with two dating actions, each with its interaction, two cameras and
-// reply lines), and a plain model for each girl under "Girl Prefabs" when none is registered yet.
+// reply lines). The girls' models come from "Girl Prefabs" (Maps.cs).
 using UnityEngine;
 
 internal static class Dates
@@ -9,9 +9,6 @@ internal static class Dates
     {
         AddDateScene("Coffee", DressCode.casual, Reply("The coffee here is great.", "这里的咖啡很棒。"));
         AddDateScene("Cinema", DressCode.dating, Reply("What a film!", "好电影！"));
-        foreach (string girl in new[] { "Kate", "Anna", "Vera" })
-            if (!Resources.Load<Transform>("Girl Prefabs/" + girl))
-                Build.Prefab("Girl Prefabs/" + girl, Build.Add<Animator>(girl).transform);
     }
 
     static void AddDateScene(string name, DressCode dress, DatingReply reply)

@@ -4,13 +4,10 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class AchievementTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static string Txt(Transform t, string path) { return t.Find(path).GetComponent<Text>().text; }
 
     [Fact]

@@ -3,24 +3,15 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class CampaignTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static Girl Named(string name) { return Global.code.girls.GetItemWithName(name).GetComponent<Girl>(); }
 
     static Mission Raid { get { return Global.code.missions.GetItemWithName("Raid").GetComponent<Mission>(); } }
 
     static MissionIcon Icon(int i) { return Global.code.uiCampaign.missionIconGroup.GetChild(i).GetComponent<MissionIcon>(); }
-
-    static void NewGame()
-    {
-        Host.Start(Play.Fresh());
-        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
-    }
 
     [Fact]
     public void CampaignPagesMarkMissionsOpenDifficultyAndRescueByStars()

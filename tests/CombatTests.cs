@@ -4,13 +4,10 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class CombatTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static void StartMission(int icon, int difficulty)
     {
         Host.Start(Play.Fresh());

@@ -3,13 +3,10 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class GirlTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static Girl G(string name) { return Global.code.girls.GetItemWithName(name).GetComponent<Girl>(); }
 
     static Global Gl { get { return Global.code; } }

@@ -5,13 +5,10 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static Global G { get { return Global.code; } }
 
     static void NewGame(string data = null) { Host.Start(data ?? Play.Fresh()); Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1"); }

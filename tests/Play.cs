@@ -21,6 +21,21 @@ static class Play
         for (int i = 0; i < count; i++) Engine.Step();
     }
 
+    public static readonly StringWriter Out = new StringWriter();
+
+    // Commands typed to the host, one a line.
+    public static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Host.Execute(line, Out);
+    }
+
+    // A new game in the first slot, on the agent menu.
+    public static void NewGame()
+    {
+        Host.Start(Fresh());
+        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
+    }
+
     public static T Make<T>(string name, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);

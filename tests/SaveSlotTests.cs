@@ -2,13 +2,10 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class SaveSlotTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static Girl Anna { get { return Global.code.girls.GetItemWithName("Anna").GetComponent<Girl>(); } }
 
     [Fact]

@@ -2,13 +2,10 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class SettingsTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static UISettings S { get { return Global.code.uiSettings; } }
 
     static float Mixer(string name) { S.masterMixer.TryGetFloat(name, out float v); return v; }

@@ -3,22 +3,13 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShopTests
 {
-    static readonly StringWriter Out = new StringWriter();
-
-    static void Do(params string[] lines) { foreach (string line in lines) Host.Execute(line, Out); }
-
     static Girl Anna { get { return Global.code.girls.GetItemWithName("Anna").GetComponent<Girl>(); } }
 
     static CommonArray Storage { get { return Global.code.uiInventory.items; } }
-
-    static void NewGame()
-    {
-        Host.Start(Play.Fresh());
-        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
-    }
 
     [Fact]
     public void ShopListsShowsInfoBuysIntoStorageAndRefusesWithoutMoney()
