@@ -23,6 +23,17 @@ namespace UnityEngine
 
         public override string ToString() { return name; }
 
+        // The object itself, or the object a component is on; null for other assets.
+        internal static GameObject GameObjectOf(Object o) { return o as GameObject ?? (o as Component)?.gameObject; }
+
+        // A copy of an asset that is not a GameObject or component (a clip, a texture): its fields as they are.
+        internal Object CloneAsset()
+        {
+            var copy = (Object)MemberwiseClone();
+            copy.id = ++nextId;
+            return copy;
+        }
+
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
         public static bool operator ==(Object a, Object b)
@@ -51,7 +62,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            GameObject go = GameObjectOf(obj);
             if (go) go.Root.dontDestroy = true;
         }
 
@@ -125,11 +136,7 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in components) if (c is T t && !c.destroyed) return t;
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         internal Component GetComponent(Type type)
         {
@@ -146,7 +153,7 @@ namespace UnityEngine
         {
             bool received = false;
             foreach (Component c in components.ToArray())
-                if (!c.destroyed && Engine.SendTo(c, methodName)) received = true;
+                if (!c.destroyed && Engine.Send(c, methodName)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
@@ -225,11 +232,9 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
-        internal bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine(this, routine);
+            var co = new Coroutine(routine);
             co.Advance();
             if (!co.done) coroutines.Add(co);
             return co;

@@ -104,7 +104,7 @@ namespace UnityEngine
         }
 
         // Calls a message; an IEnumerator result is started as a coroutine. Exceptions are logged, as Unity does.
-        internal static bool SendTo(Component c, string name)
+        internal static bool Send(Component c, string name)
         {
             MethodInfo m = c is MonoBehaviour ? Find(c.GetType(), name) : null;
             if (m == null) return false;
@@ -116,8 +116,6 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); }
             return true;
         }
-
-        internal static void Send(MonoBehaviour mb, string name) { SendTo(mb, name); }
 
         internal static void LogException(Exception e) { Console.Error.WriteLine(e); }
 
@@ -226,38 +224,22 @@ namespace UnityEngine
 
         internal static T Clone<T>(T original, Transform parent, Vector3? position = null, Quaternion? rotation = null) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                var copy = (T)typeof(Object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-                copy.id = GetNewId();
-                return copy;
-            }
+            GameObject source = Object.GameObjectOf(original);
+            if (source == null) return (T)original.CloneAsset();
+            // No message runs while copying: the copies get Awake once complete (inside a Build, when it ends).
             var map = new Dictionary<Object, Object>();
-            GameObject clone;
-            building++;
-            try
-            {
-                clone = CopyObjects(source, map);
-                clone.name = source.name + "(Clone)";
-                foreach (var pair in map)
-                    if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map, 0);
-                clone.m_transform.m_localPosition = position ?? source.m_transform.position;
-                clone.m_transform.m_localRotation = rotation ?? source.m_transform.rotation;
-                clone.m_transform.m_localScale = source.m_transform.lossyScale;
-                if (parent != null) clone.m_transform.SetParent(parent, position.HasValue);
-            }
-            finally { building--; }
-            built.Remove(clone);
+            GameObject clone = CopyObjects(source, map);
+            clone.name = source.name + "(Clone)";
             foreach (var pair in map)
-                if (pair.Value is GameObject made) built.Remove(made);
-            if (building > 0) { foreach (var pair in map) if (pair.Value is GameObject made) built.Add(made); }
-            else if (clone.IsLive && clone.activeInHierarchy)
+                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map, 0);
+            clone.m_transform.m_localPosition = position ?? source.m_transform.position;
+            clone.m_transform.m_localRotation = rotation ?? source.m_transform.rotation;
+            clone.m_transform.m_localScale = source.m_transform.lossyScale;
+            if (parent != null) clone.m_transform.SetParent(parent, position.HasValue);
+            if (building == 0 && clone.IsLive && clone.activeInHierarchy)
                 foreach (Component c in clone.GetComponentsOfHierarchy()) if (c.gameObject.activeInHierarchy) Awaken(c);
             return original is GameObject ? clone as T : (T)map[original];
         }
-
-        static int GetNewId() { return new Object().id; }
 
         static GameObject CopyObjects(GameObject source, Dictionary<Object, Object> map)
         {
@@ -367,7 +349,6 @@ namespace UnityEngine
 
     public sealed class Coroutine
     {
-        readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         float resumeAt;
         Coroutine waitFor;
@@ -375,7 +356,7 @@ namespace UnityEngine
         int frame;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+        internal Coroutine(IEnumerator routine) { stack.Push(routine); }
 
         internal bool Ready
         {
@@ -482,7 +463,7 @@ namespace UnityEngine
         // A prefab or asset of the project's Resources folders; prefabs are never part of a scene.
         internal static void Register(string path, Object asset)
         {
-            GameObject go = asset as GameObject ?? (asset as Component)?.gameObject;
+            GameObject go = Object.GameObjectOf(asset);
             if (go != null) go.Root.isPrefab = true;
             registry.Add(new KeyValuePair<string, Object>(path, asset));
         }
@@ -490,7 +471,7 @@ namespace UnityEngine
         static Object As(Object o, Type type)
         {
             if (type.IsInstanceOfType(o)) return o;
-            GameObject go = o as GameObject ?? (o as Component)?.gameObject;
+            GameObject go = Object.GameObjectOf(o);
             return go != null && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : null;
         }
 
@@ -528,13 +509,11 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        internal static void Reset() { pending.Clear(); held.Clear(); up.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
+        internal static void Reset() { pending.Clear(); held.Clear(); up.Clear(); }
         internal static void PressKey(KeyCode key) { pending.Add(key); }
         internal static void PressMouse(int button) { pending.Add(KeyCode.Mouse0 + button); }
-        internal static void SetAxis(string axis, float value) { axes[axis] = value; }
 
         internal static void BeginFrame()
         {
@@ -550,7 +529,8 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
-        public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
+        // No stick or mouse moves here: every axis rests at 0.
+        public static float GetAxis(string axisName) { return 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         static string KeyName(string name) { return name.Length == 1 && char.IsDigit(name[0]) ? "Alpha" + name : name.Replace(" ", ""); }

@@ -6,17 +6,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Animation: records what it was asked to play.
+    // Animation: there is nothing to animate; playing always succeeds.
     public class Animation : Behaviour
     {
-        [NonSerialized] internal string lastPlayed;
-        [NonSerialized] internal int playCount;
-        [NonSerialized] internal int rewindCount;
-
-        public bool Play() { playCount++; return true; }
-        public bool Play(string animation) { lastPlayed = animation; playCount++; return true; }
-        public void Rewind() { rewindCount++; }
-        public void Rewind(string name) { rewindCount++; }
+        public bool Play() { return true; }
+        public bool Play(string animation) { return true; }
+        public void Rewind() { }
+        public void Rewind(string name) { }
     }
 
     public enum AnimatorCullingMode { CullUpdateTransforms }
@@ -49,24 +45,15 @@ namespace UnityEngine
         [NonSerialized] internal Vector3 lookAtPosition;
         [NonSerialized] internal float lookAtWeight;
 
-        [NonSerialized] Dictionary<string, float> m_floats;
-        [NonSerialized] Dictionary<string, int> m_ints;
-        [NonSerialized] Dictionary<string, int> m_triggers;
-        [NonSerialized] Dictionary<int, float> m_layerWeights;
-        [NonSerialized] Dictionary<AvatarIKGoal, Vector3> m_ikPositions;
-        [NonSerialized] Dictionary<AvatarIKGoal, Quaternion> m_ikRotations;
-        [NonSerialized] Dictionary<AvatarIKGoal, float> m_ikPositionWeights;
-        [NonSerialized] Dictionary<AvatarIKGoal, float> m_ikRotationWeights;
-
-        internal Dictionary<string, float> floats { get { return m_floats ?? (m_floats = new Dictionary<string, float>()); } }
-        internal Dictionary<string, int> ints { get { return m_ints ?? (m_ints = new Dictionary<string, int>()); } }
+        [NonSerialized] internal Dictionary<string, float> floats = new Dictionary<string, float>();
+        [NonSerialized] internal Dictionary<string, int> ints = new Dictionary<string, int>();
         // How many times each trigger was set.
-        internal Dictionary<string, int> triggers { get { return m_triggers ?? (m_triggers = new Dictionary<string, int>()); } }
-        internal Dictionary<int, float> layerWeights { get { return m_layerWeights ?? (m_layerWeights = new Dictionary<int, float>()); } }
-        internal Dictionary<AvatarIKGoal, Vector3> ikPositions { get { return m_ikPositions ?? (m_ikPositions = new Dictionary<AvatarIKGoal, Vector3>()); } }
-        internal Dictionary<AvatarIKGoal, Quaternion> ikRotations { get { return m_ikRotations ?? (m_ikRotations = new Dictionary<AvatarIKGoal, Quaternion>()); } }
-        internal Dictionary<AvatarIKGoal, float> ikPositionWeights { get { return m_ikPositionWeights ?? (m_ikPositionWeights = new Dictionary<AvatarIKGoal, float>()); } }
-        internal Dictionary<AvatarIKGoal, float> ikRotationWeights { get { return m_ikRotationWeights ?? (m_ikRotationWeights = new Dictionary<AvatarIKGoal, float>()); } }
+        [NonSerialized] internal Dictionary<string, int> triggers = new Dictionary<string, int>();
+        [NonSerialized] internal Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+        [NonSerialized] internal Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
+        [NonSerialized] internal Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
+        [NonSerialized] internal Dictionary<AvatarIKGoal, float> ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
+        [NonSerialized] internal Dictionary<AvatarIKGoal, float> ikRotationWeights = new Dictionary<AvatarIKGoal, float>();
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -116,9 +103,8 @@ namespace UnityEngine
         [NonSerialized] internal bool playing;
         [NonSerialized] internal float playEnd;
         [NonSerialized] internal float oneShotEnd = float.NegativeInfinity;
-        // The clip last given to PlayOneShot, and how many one-shots were played.
+        // The clip last given to PlayOneShot.
         [NonSerialized] internal AudioClip lastOneShot;
-        [NonSerialized] internal int oneShotCount;
 
         public bool isPlaying
         {
@@ -135,7 +121,6 @@ namespace UnityEngine
         {
             if (clip == null) return;
             lastOneShot = clip;
-            oneShotCount++;
             oneShotEnd = Math.Max(oneShotEnd, Time.time + clip.length);
         }
 
@@ -273,9 +258,7 @@ namespace UnityEngine
 
     public static class DynamicGI
     {
-        internal static int environmentUpdates;
-
-        public static void UpdateEnvironment() { environmentUpdates++; }
+        public static void UpdateEnvironment() { }
     }
 
     public static class Gizmos
