@@ -7,18 +7,13 @@ namespace UnityEngine.AI
 {
     public class NavMeshAgent : Behaviour
     {
-        private float m_Speed = 3.5f;
-        private float m_AngularSpeed = 120f;
-        private float m_StoppingDistance = 0f;
-        private float m_Radius = 0.5f;
         private Vector3 m_Destination;
         private bool m_HasPath;
-        private Vector3 m_Velocity;
 
-        public float speed { get { return m_Speed; } set { m_Speed = value; } }
-        public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
-        public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
+        public float speed { get; set; } = 3.5f;
+        public float angularSpeed { get; set; } = 120f;
+        public float stoppingDistance { get; set; }
+        public float radius { get; set; } = 0.5f;
 
         // Setting a destination gives the agent a (straight) path to it.
         public Vector3 destination
@@ -38,41 +33,41 @@ namespace UnityEngine.AI
         }
 
         // Current velocity; set, it holds until the next frame's step recomputes it.
-        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
+        public Vector3 velocity { get; set; }
 
         // While moving, equal to the velocity: the agent has no acceleration.
-        public Vector3 desiredVelocity { get { return m_Velocity; } }
+        public Vector3 desiredVelocity { get { return velocity; } }
 
         internal override void EngineStep(float dt)
         {
             if (!enabled || !m_HasPath)
             {
-                m_Velocity = Vector3.zero;
+                velocity = Vector3.zero;
                 return;
             }
             Transform t = transform;
             Vector3 position = t.position;
             Vector3 toTarget = m_Destination - position;
             float distance = toTarget.magnitude;
-            if (distance <= m_StoppingDistance || distance < 1e-5f || m_Speed <= 0f || dt <= 0f)
+            if (distance <= stoppingDistance || distance < 1e-5f || speed <= 0f || dt <= 0f)
             {
-                m_Velocity = Vector3.zero;
+                velocity = Vector3.zero;
                 return;
             }
             Vector3 direction = toTarget * (1f / distance);
             // A full step (not past the destination): the agent ends inside the stopping distance.
-            float step = Math.Min(m_Speed * dt, distance);
-            m_Velocity = direction * m_Speed;
+            float step = Math.Min(speed * dt, distance);
+            velocity = direction * speed;
             t.position = position + direction * step;
 
             Vector3 flat = new Vector3(direction.x, 0f, direction.z);
-            if (m_AngularSpeed > 0f && flat.sqrMagnitude > 1e-8f)
+            if (angularSpeed > 0f && flat.sqrMagnitude > 1e-8f)
             {
                 Quaternion current = t.rotation;
                 Quaternion target = Quaternion.LookRotation(flat, Vector3.up);
                 float angle = Quaternion.Angle(current, target);
                 if (angle > 0f)
-                    t.rotation = Quaternion.Slerp(current, target, Math.Min(1f, m_AngularSpeed * dt / angle));
+                    t.rotation = Quaternion.Slerp(current, target, Math.Min(1f, angularSpeed * dt / angle));
             }
         }
     }

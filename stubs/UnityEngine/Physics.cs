@@ -101,8 +101,6 @@ namespace UnityEngine
     {
         private Vector3 m_Velocity;
         internal float mass = 1f;
-        // Linear drag as Unity's: the velocity loses drag * dt of itself each step (0 = none).
-        internal float drag = 0f;
 
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public bool isKinematic { get; set; }
@@ -125,7 +123,6 @@ namespace UnityEngine
         internal override void EngineStep(float dt)
         {
             if (isKinematic) return;
-            if (drag > 0f) m_Velocity = m_Velocity * Math.Max(0f, 1f - dt * drag);
             if (m_Velocity.sqrMagnitude > 0f)
                 transform.position = transform.position + m_Velocity * dt;
         }

@@ -15,9 +15,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent
     {
-        [NonSerialized] List<UnityAction> m_listeners;
-
-        internal List<UnityAction> listeners { get { return m_listeners ?? (m_listeners = new List<UnityAction>()); } }
+        [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
@@ -30,9 +28,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0>
     {
-        [NonSerialized] List<UnityAction<T0>> m_listeners;
-
-        internal List<UnityAction<T0>> listeners { get { return m_listeners ?? (m_listeners = new List<UnityAction<T0>>()); } }
+        [NonSerialized] List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 
@@ -136,9 +132,7 @@ namespace UnityEngine.Audio
     // AudioMixer: an asset whose exposed parameters keep the values set on them.
     public class AudioMixer : Object
     {
-        [NonSerialized] Dictionary<string, float> m_values;
-
-        internal Dictionary<string, float> values { get { return m_values ?? (m_values = new Dictionary<string, float>()); } }
+        [NonSerialized] Dictionary<string, float> values = new Dictionary<string, float>();
 
         public bool SetFloat(string name, float value)
         {
