@@ -22,21 +22,13 @@ namespace Ballistics
     {
         public Weapon weapon;
 
-        internal Transform shooter;
-        internal Vector3 point;
-        internal Vector3 direction;
-        internal Collider collider;
         internal float damage;
     }
 
     public class BallisticObject : MonoBehaviour
     {
-        // The last impact this object took.
-        internal ImpactInfo lastImpact;
-
         public virtual void Impact(ImpactInfo impactInfo)
         {
-            lastImpact = impactInfo;
         }
     }
 
@@ -78,36 +70,18 @@ namespace Ballistics
             RaycastHit hit;
             if (!Physics.RaycastFiltered(origin, direction, Mathf.Infinity, bulletInfo.hitMask, accept, out hit)) return;
 
-            WeaponRaycast gunStats = FindGunStats();
+            WeaponRaycast gunStats = GetComponentInParent<WeaponRaycast>();
             float damage = gunStats ? gunStats.damage : 0f;
             float piercing = gunStats ? gunStats.piercing : 0f;
 
             BallisticObject target = hit.collider.GetComponent<BallisticObject>();
             if (target)
             {
-                ImpactInfo info = new ImpactInfo();
-                info.weapon = this;
-                info.shooter = shooter;
-                info.point = hit.point;
-                info.direction = direction;
-                info.collider = hit.collider;
-                info.damage = damage;
-                target.Impact(info);
+                target.Impact(new ImpactInfo { weapon = this, damage = damage });
             }
 
             CrashData zone = hit.collider.GetComponent<CrashData>();
             if (zone) zone.TakeDamage(shooter, damage, piercing);
-        }
-
-        // The firing gun's WeaponRaycast: on this object or a parent.
-        WeaponRaycast FindGunStats()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                WeaponRaycast stats = t.GetComponent<WeaponRaycast>();
-                if (stats) return stats;
-            }
-            return null;
         }
 
         static bool IsUnder(Transform t, Transform root)

@@ -51,11 +51,8 @@ public class PlayerWeapons : MonoBehaviour
     // The player's ID: on this object or a parent, else on the player.
     internal ID PlayerID()
     {
-        for (Transform t = transform; t != null; t = t.parent)
-        {
-            ID id = t.GetComponent<ID>();
-            if (id) return id;
-        }
+        ID id = GetComponentInParent<ID>();
+        if (id) return id;
         return PlayerControl.code ? PlayerControl.code.GetComponent<ID>() : null;
     }
 }

@@ -140,19 +140,7 @@ namespace UnityEngine
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 
         // The collider's own Rigidbody, or the nearest one on a parent.
-        public Rigidbody rigidbody
-        {
-            get
-            {
-                if (m_Collider == null) return null;
-                for (Transform t = m_Collider.transform; t != null; t = t.parent)
-                {
-                    Rigidbody rb = t.GetComponent<Rigidbody>();
-                    if (rb != null) return rb;
-                }
-                return null;
-            }
-        }
+        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.GetComponentInParent<Rigidbody>() : null; } }
     }
 
     public class Collision
