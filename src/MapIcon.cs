@@ -50,11 +50,6 @@ public class MapIcon : MonoBehaviour
 				return;
 			}
 		}
-		RawImage image = indicator.GetComponentInChildren<RawImage>();
-		if (image)
-		{
-			image.color = indicatorColor;
-		}
 		if (Camera.main)
 		{
 			Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position + Vector3.up * 2f);
@@ -74,6 +69,7 @@ public class MapIcon : MonoBehaviour
 		RawImage image = indicator.GetComponentInChildren<RawImage>();
 		if (image)
 		{
+			image.color = indicatorColor;
 			ID id = GetComponent<ID>();
 			if (id && id.isCivilian)
 			{
