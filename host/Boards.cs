@@ -13,17 +13,16 @@ internal static class Boards
         UIInstructions instructions = Panel<UIInstructions>(canvas);
         global::Build.Fill(instructions);
         foreach (string page in new[] { "General", "Hints", "World", "Strategy", "Combat", "Party" })
-            Label(instructions.transform.Find("panel" + page), "Text", page + " instructions", page + "说明");
+            Panels.Label(instructions.transform.Find("panel" + page), "Text", page + " instructions", page + "说明");
 
         global::Build.Fill(Panel<UIData>(canvas));
-        Label(Panel<UINotice>(canvas).transform, "Text", "New missions are on the board.", "任务板上有新任务。");
+        Panels.Label(Panel<UINotice>(canvas).transform, "Text", "New missions are on the board.", "任务板上有新任务。");
         global::Build.Fill(Panel<UIEvent>(canvas));
 
         UIAchievement achievements = Panel<UIAchievement>(canvas);
         global::Build.Fill(global::Build.Add<ScrollRect>("AchiRect", achievements.transform, true));
         achievements.AchiRect = achievements.transform.Find("AchiRect").GetComponent<ScrollRect>();
-        Transform entry = Obj("Achievement Entry", null).transform;
-        entry.gameObject.isPrefab = true;
+        Transform entry = global::Build.Asset("Achievement Entry", true);
         global::Build.Add<Image>("icon", entry, true);
         foreach (string t in new[] { "name", "des", "rewardCoin/Text", "rewardExp/Text" })
         {
@@ -36,12 +35,10 @@ internal static class Boards
         global::Build.Add<Button>("receiveBtn", entry, true);
         Obj("received", entry);
         achievements.AchiPrefab = entry;
-        achievements.ItemPrefab = Obj("Reward Item", null).transform;
-        achievements.ItemPrefab.gameObject.isPrefab = true;
+        achievements.ItemPrefab = global::Build.Asset("Reward Item", true);
 
         UIQuest board = Panel<UIQuest>(canvas);
-        Transform button = Obj("Quest Button", null).transform;
-        button.gameObject.isPrefab = true;
+        Transform button = global::Build.Asset("Quest Button", true);
         global::Build.Fill(button.gameObject.AddComponent<QuestButton>());
         board.questButtonPrefab = button;
         foreach (string f in new[] { "txtRewards", "txtDesc", "txtTitle", "btnAbandon", "btnAccept", "progressGroup", "txtProgress", "progressBar", "txtTime" })
@@ -61,20 +58,10 @@ internal static class Boards
 
     static T Panel<T>(Transform parent) where T : Component { return global::Build.Add<T>(typeof(T).Name, parent, true); }
 
-    static void Label(Transform parent, string name, string en, string zh)
-    {
-        Text text = global::Build.Add<Text>(name, parent, true);
-        text.text = en;
-        text.gameObject.AddComponent<LocalizationText>().texts = global::Build.Two(en, zh);
-    }
-
     // Fills the board's field with a child of the named window, as the board's scene object has it.
     static void Put(UIQuest board, string field, string window)
     {
-        Transform w = board.transform.Find(window) ?? Obj(window, board.transform).transform;
-        System.Reflection.FieldInfo f = typeof(UIQuest).GetField(field);
-        GameObject go = Obj(field, w);
-        f.SetValue(board, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : (object)go.AddComponent<Text>());
+        Panels.Put(board, field, board.transform.Find(window) ?? Obj(window, board.transform).transform);
     }
 
     static void AddQuest(UIQuest board, Transform parent, string name, string title, string desc, int coins, int exp)

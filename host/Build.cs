@@ -20,13 +20,24 @@ static class Build
         return Obj(name, parent, ui).AddComponent<T>();
     }
 
+    // A prefab of the project's assets outside Resources: referenced by fields only, never in a scene.
+    public static Transform Asset(string name, bool ui = false)
+    {
+        GameObject go = Obj(name, null, ui);
+        go.isPrefab = true;
+        return go.transform;
+    }
+
+    // Fields of Transform type that hold game data (an item, a girl model), not UI: Fill leaves them empty.
+    static readonly string[] DataFields = { "item", "selectedItem", "girlPrefab", "girlModel" };
+
     // Fills each empty UI field of a panel (texts, images, buttons, sliders, groups, child objects)
     // with a blank child object named after the field, as the panel's scene object has them.
     public static T Fill<T>(T panel) where T : Component
     {
         foreach (FieldInfo f in panel.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
-            if (f.GetValue(panel) is UnityEngine.Object o && o) continue;
+            if (f.GetValue(panel) is UnityEngine.Object o && o || Array.IndexOf(DataFields, f.Name) >= 0) continue;
             Type t = f.FieldType;
             if (t == typeof(GameObject)) f.SetValue(panel, Obj(f.Name, panel.transform, true));
             else if (t == typeof(Transform) || t == typeof(RectTransform)) f.SetValue(panel, Obj(f.Name, panel.transform, true).transform);

@@ -51,9 +51,8 @@ internal static class Maps
     // A combat unit: Character with its bones, ID, Girl, Animator, NavMeshAgent, MapIcon, head and body zones.
     static Transform Unit(string name, bool friendly, bool civilian)
     {
-        GameObject go = Build.Obj(name);
-        go.isPrefab = true;
-        Transform t = go.transform;
+        Transform t = Build.Asset(name);
+        GameObject go = t.gameObject;
         go.AddComponent<Animator>();
         go.AddComponent<NavMeshAgent>();
         go.AddComponent<AudioSource>();
@@ -83,8 +82,7 @@ internal static class Maps
     // The player: PlayerControl, ID, Rigidbody and the FPS stand-ins, camera, effects, drone, the girls' spawning points.
     static Transform MakePlayer()
     {
-        GameObject root = Build.Obj("FPS Player");
-        root.isPrefab = true;
+        GameObject root = Build.Asset("FPS Player").gameObject;
         GameObject p = Build.Obj("Player", root.transform);
         p.tag = "Player";
         Rigidbody rb = p.AddComponent<Rigidbody>();

@@ -21,9 +21,6 @@ internal static class Panels
 {
     static readonly string[] Slots = { "rifle", "pistol", "armor", "helmet", "equipment1", "equipment2", "equipment3", "equipment4", "equipment5", "equipment6" };
 
-    // Fields of Transform type that hold game data (an item, a girl model), not UI: Fill must leave them empty.
-    static readonly string[] DataFields = { "item", "selectedItem", "girlPrefab", "girlModel" };
-
     internal static void Build(Global global)
     {
         Transform canvas = global::Build.Obj("Canvas", global.transform, true).transform;
@@ -44,7 +41,7 @@ internal static class Panels
         combat.rollHintTextPrefab = TextHolder<RollHintText>("Roll Hint");
         combat.objectivePrefab = TextHolder<Transform>("Objective");
         combat.girlCombatIconPrefab = Icon<GirlCombatIcon>("Girl Combat Icon");
-        Fill(combat);
+        global::Build.Fill(combat);
         combat.txtAddCash.gameObject.AddComponent<Animation>();
 
         // Main panels.
@@ -56,39 +53,39 @@ internal static class Panels
         Put(agent, "nogift", agentPages[3].transform);
         Put(agent, "genaricPlotGroup", agentPages[4].transform);
         Put(agent, "dlcGroup", agentPages[5].transform);
-        agent.affectionDisplay = Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", agent.transform, true));
+        agent.affectionDisplay = global::Build.Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", agent.transform, true));
         Put(agent, "txtDialogBubble", Put(agent, "dialogBubble", agent.transform).transform).AddComponent<Animation>();
         agent.senarioIconPrefab = Icon<PlotIcon>("Plot Icon", i => i.gameObject.AddComponent<Button>());
         agent.dlcIconPrefab = Icon<PlotIcon>("DLC Plot Icon", i => i.gameObject.AddComponent<Button>());
         agent.genaricPlotIconPrefab = Icon<GenaricPlotIcon>("Date Icon");
         agent.giftIconPrefab = Icon<GiftIcon>("Gift Icon");
         agent.outfitPrefab = Icon<Button>("Outfit Icon");
-        Fill(agent);
+        global::Build.Fill(agent);
 
         UIShop shop = global.uiShop = Panel<UIShop>(mainRoot);
         shop.itemicon = Icon<ShopWeaponButton>("Shop Item Icon", i => i.gameObject.AddComponent<Button>());
-        Fill(shop);
+        global::Build.Fill(shop);
 
         UIDialog dialog = global.uiDialog = Panel<UIDialog>(mainRoot);
         dialog.dialogButtonPrefab = ChoiceButton("Dialog Choice");
         dialog.interactionButtonPrefab = ChoiceButton("Interaction Choice");
-        Fill(dialog).npcText.gameObject.AddComponent<Animation>();
+        global::Build.Fill(dialog).npcText.gameObject.AddComponent<Animation>();
 
         UIResult result = global.uiResult = Panel<UIResult>(mainRoot);
         var companions = new List<CompanionResultIcon>();
         for (int i = 0; i < Math.Max(3, global.combatagents.items.Count); i++)
         {
             CompanionResultIcon icon = global::Build.Add<CompanionResultIcon>("Companion " + (i + 1), result.transform, true);
-            icon.affectionDisplay = Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", icon.transform, true));
-            companions.Add(Fill(icon));
+            icon.affectionDisplay = global::Build.Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", icon.transform, true));
+            companions.Add(global::Build.Fill(icon));
             foreach (var list in new[] { result.controllerPistols, result.controllerSmgs, result.controllerRifles,
                 result.controllerMachineguns, result.controllerSnipers, result.controllerShotguns })
                 list.Add(new RuntimeAnimatorController { name = "result pose " + (i + 1) });
         }
         result.companionResultIcons = companions.ToArray();
-        Fill(result);
+        global::Build.Fill(result);
 
-        UIRound round = global.uiRound = Fill(Panel<UIRound>(mainRoot));
+        UIRound round = global.uiRound = global::Build.Fill(Panel<UIRound>(mainRoot));
 
         UIAgentMenu agentMenu = global.uiAgentMenu = Panel<UIAgentMenu>(mainRoot);
         agentMenu.selectionIconPrefab = Icon<SelectionIcon>("Selection Icon", i =>
@@ -96,9 +93,9 @@ internal static class Panels
             i.gameObject.AddComponent<Button>();
             Put(i, "txtNewPlot", i.transform);
             global::Build.Add<Text>("count", i.txtNewPlot.transform, true);
-            i.affectionDisplay = Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", i.transform, true));
+            i.affectionDisplay = global::Build.Fill(global::Build.Add<AffectionDisplay>("affectionDisplay", i.transform, true));
         });
-        Fill(agentMenu);
+        global::Build.Fill(agentMenu);
 
         UICampaign campaign = global.uiCampaign = Panel<UICampaign>(mainRoot);
         campaign.missionIconPrefab = Icon<MissionIcon>("Mission Icon", i =>
@@ -107,14 +104,14 @@ internal static class Panels
             Put(i, "txtReward", Put(i, "groupMoney", i.transform).transform);
             Put(i, "txtStarRequirement", Put(i, "groupStarRequirement", i.transform).transform);
         });
-        Fill(campaign);
+        global::Build.Fill(campaign);
 
         UIGenaricPlot date = global.uiGenaricPlot = Panel<UIGenaricPlot>(mainRoot);
         Put(date, "txtDialogBubble", Put(date, "dialogBubble", date.transform).transform).AddComponent<Animation>();
         Transform end = Put(date, "endDatePanel", date.transform).transform;
         foreach (string f in new[] { "txtAffectionAdd", "txtCost", "txtConclusion" }) Put(date, f, end);
         date.dialogButtonPrefab = ChoiceButton("Date Interaction Choice");
-        Fill(date);
+        global::Build.Fill(date);
 
         UIDesktop desktop = global.uiDesktop = Panel<UIDesktop>(mainRoot);
         desktop.music = global::Build.Clip("Main Menu", 180f);
@@ -122,7 +119,7 @@ internal static class Panels
         Label(desktop.transform, "Play", "Play", "开始游戏");
         Label(desktop.transform, "Settings", "Settings", "设置");
         Label(desktop.transform, "Quit", "Quit", "退出");
-        Fill(desktop);
+        global::Build.Fill(desktop);
         desktop.button18.SetActive(false); // the DLC button shows only when its bundle loads
 
         UINewGame newGame = global.uiNewGame = Panel<UINewGame>(mainRoot);
@@ -135,11 +132,11 @@ internal static class Panels
             Label(Put(slot, "newGame", slot.transform).transform, "label", "New", "新游戏");
             Label(Put(slot, "continueGame", slot.transform).transform, "label", "Continue", "继续");
             Label(slot.transform, "Delete", "Delete", "删除");
-            slots.Add(Fill(slot));
+            slots.Add(global::Build.Fill(slot));
         }
         newGame.gameSlotIcons = slots.ToArray();
 
-        UIPreparation preparation = global.uiPreparation = Fill(Panel<UIPreparation>(mainRoot));
+        UIPreparation preparation = global.uiPreparation = global::Build.Fill(Panel<UIPreparation>(mainRoot));
         // Agent and refill icons list themselves in the panel's CommonArrays at their Start.
         for (int i = -1; i < Math.Max(3, global.combatagents.items.Count); i++)
         {
@@ -147,21 +144,21 @@ internal static class Panels
             icon.index = i;
             icon.curgirlindex = -1;
             icon.slots = SlotsUnder(icon.transform);
-            Fill(icon);
+            global::Build.Fill(icon);
         }
         foreach (var (name, cost) in new[] { ("Refill Ammo", 0), ("Refill Supplies", 200) })
-            Fill(global::Build.Add<RefillIcon>(name, preparation.transform, true)).cost = cost;
+            global::Build.Fill(global::Build.Add<RefillIcon>(name, preparation.transform, true)).cost = cost;
 
         UIPDA pda = global.uiPDA = Panel<UIPDA>(mainRoot);
         var pdaPages = Pages(pda, "Player", "Intel");
         pda.panels = pdaPages;
-        UIPlayer player = global.uiPlayer = Fill(pdaPages[0].AddComponent<UIPlayer>());
+        UIPlayer player = global.uiPlayer = global::Build.Fill(pdaPages[0].AddComponent<UIPlayer>());
         player.equipmentSlots = SlotsUnder(player.transform);
         Label(pdaPages[1].transform, "Intel", "Mission intel", "任务情报");
 
         // Overlay panels.
-        UINewItem newItem = global.uiNewItem = Fill(Panel<UINewItem>(overlayRoot));
-        UILoading loading = global.uiLoading = Fill(Panel<UILoading>(overlayRoot));
+        UINewItem newItem = global.uiNewItem = global::Build.Fill(Panel<UINewItem>(overlayRoot));
+        UILoading loading = global.uiLoading = global::Build.Fill(Panel<UILoading>(overlayRoot));
         UIMenu menu = global.uiMenu = Panel<UIMenu>(overlayRoot);
         Label(menu.transform, "Resume", "Resume", "继续");
         Label(menu.transform, "Settings", "Settings", "设置");
@@ -170,13 +167,13 @@ internal static class Panels
         inventory.itemicon = Icon<InventoryItemIcon>("Inventory Item Icon", i => i.gameObject.AddComponent<Button>());
         inventory.modIconPrefab = Icon<GunModIcon>("Gun Mod Icon", i => Put(i, "buttonInstall", i.transform).AddComponent<Button>());
         inventory.modIconPrefab.GetComponent<GunModIcon>().disabled.SetActive(false); // shown only when another scope is bought
-        Fill(inventory);
-        UIFile file = global.uiFile = Fill(Panel<UIFile>(overlayRoot));
+        global::Build.Fill(inventory);
+        UIFile file = global.uiFile = global::Build.Fill(Panel<UIFile>(overlayRoot));
         UISettings settings = global.uiSettings = BuildSettings(overlayRoot);
 
         // Shown by SetActive, hidden at start.
-        global.uiConfirmation = Fill(Panel<UIConfirmation>(canvas));
-        global.uiKeybinding = Fill(Panel<UIKeybinding>(canvas));
+        global.uiConfirmation = global::Build.Fill(Panel<UIConfirmation>(canvas));
+        global.uiKeybinding = global::Build.Fill(Panel<UIKeybinding>(canvas));
         UITutorial tutorial = global.uiTutorial = Panel<UITutorial>(canvas);
         tutorial.group1 = new[] { Label(tutorial.transform, "Step 1", "Open the shop to buy weapons, then equip your squad.", "打开商店购买武器，然后装备你的小队。").gameObject };
         tutorial.group2 = new[] { Label(tutorial.transform, "Step 2", "Pick a mission in the campaign.", "在战役中选择一个任务。").gameObject };
@@ -207,7 +204,7 @@ internal static class Panels
             Put(settings, f, pages[0].transform);
         foreach (string f in new[] { "sliderSensitivity", "sliderFOV", "switchInvertX", "switchInvertY" })
             Put(settings, f, pages[1].transform);
-        Fill(settings);
+        global::Build.Fill(settings);
         foreach (Slider s in new[] { settings.sliderMusicVolume, settings.sliderSFXVolume, settings.sliderRadioVolume }) { s.minValue = -80f; s.maxValue = 20f; }
         settings.sliderSensitivity.minValue = 0.1f; settings.sliderSensitivity.maxValue = 10f;
         settings.sliderFOV.minValue = 40f; settings.sliderFOV.maxValue = 100f;
@@ -217,7 +214,7 @@ internal static class Panels
             foreach (KeyAction action in input.keyactions)
             {
                 Transform row = global::Build.Obj(action.keyname, pages[1].transform, true).transform;
-                KeybindingButton button = Fill(global::Build.Add<KeybindingButton>("Button", row, true));
+                KeybindingButton button = global::Build.Fill(global::Build.Add<KeybindingButton>("Button", row, true));
                 button.gameObject.AddComponent<Button>();
                 button.txtTitle.text = action.keyname;
             }
@@ -243,24 +240,8 @@ internal static class Panels
 
     static Transform Group(Transform parent, string name) { return global::Build.Obj(name, parent, true).transform; }
 
-    // Fill, then empty again the data fields that Fill took for UI.
-    static T Fill<T>(T c) where T : Component
-    {
-        global::Build.Fill(c);
-        foreach (string name in DataFields)
-        {
-            FieldInfo f = c.GetType().GetField(name);
-            if (f != null && f.GetValue(c) is Transform t && t.parent == c.transform)
-            {
-                f.SetValue(c, null);
-                Engine.DestroyNow(t.gameObject);
-            }
-        }
-        return c;
-    }
-
     // Sets the named field to a new blank child of the field's type under parent; returns its object.
-    static GameObject Put(Component owner, string field, Transform parent)
+    internal static GameObject Put(Component owner, string field, Transform parent)
     {
         FieldInfo f = owner.GetType().GetField(field);
         GameObject go = global::Build.Obj(field, parent, true);
@@ -270,7 +251,7 @@ internal static class Panels
     }
 
     // A Text in the game's two languages, shown in the one UISettings.language picks.
-    static Text Label(Transform parent, string name, string english, string chinese)
+    internal static Text Label(Transform parent, string name, string english, string chinese)
     {
         Text text = global::Build.Add<Text>(name, parent, true);
         text.text = english;
@@ -283,7 +264,7 @@ internal static class Panels
     {
         T icon = global::Build.Add<T>(name, null, true);
         extra?.Invoke(icon);
-        Fill(icon);
+        global::Build.Fill(icon);
         return global::Build.Prefab("UI/" + name, icon.transform);
     }
 
@@ -312,6 +293,6 @@ internal static class Panels
     // Equipment slots named after the girl's slots, as EquipmentSlot reads its slot from its name.
     static EquipmentSlot[] SlotsUnder(Transform parent)
     {
-        return Array.ConvertAll(Slots, s => Fill(global::Build.Add<EquipmentSlot>(s, parent, true)));
+        return Array.ConvertAll(Slots, s => global::Build.Fill(global::Build.Add<EquipmentSlot>(s, parent, true)));
     }
 }

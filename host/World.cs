@@ -39,14 +39,6 @@ internal static class World
         return go;
     }
 
-    // A prefab of the project's assets, outside Resources: referenced by fields only.
-    static Transform Asset(string name, bool ui = false)
-    {
-        GameObject go = Build.Obj(name, null, ui);
-        go.isPrefab = true;
-        return go.transform;
-    }
-
     static Item NewItem(GameObject go, string zh, int cost, ItemType type, SlotType slot, string desc, string descZh)
     {
         Item item = go.AddComponent<Item>();
@@ -113,7 +105,7 @@ internal static class World
         e.stunLength = stun;
         e.pitch = 1f;
         e.sfxClose = Build.Clip(go.name + " blast", 2f);
-        e.explotionFx = Asset(go.name + " Fx");
+        e.explotionFx = Build.Asset(go.name + " Fx");
         go.AddComponent<Grenade>().fuseTime = 3f;
         go.AddComponent<SphereCollider>();
         go.AddComponent<Rigidbody>();
@@ -243,7 +235,7 @@ internal static class World
 
         InteractionManager interactions = Build.Add<InteractionManager>("InteractionManager", g);
         interactions.cameraIconGroup = Build.Obj("Camera Icons", interactions.transform, true).transform;
-        interactions.cameraIconPrefab = Asset("Camera Icon", true);
+        interactions.cameraIconPrefab = Build.Asset("Camera Icon", true);
         interactions.cameraIconPrefab.gameObject.AddComponent<Button>();
         Build.Fill(interactions.cameraIconPrefab.gameObject.AddComponent<CameraIcon>());
 
@@ -403,20 +395,20 @@ internal static class World
         rm.indicatorIconDot = Build.Tex("indicator dot");
         rm.indicatorIconDiamond = Build.Tex("indicator diamond");
         rm.indicatorIconPlayerSquadUnit = Build.Tex("indicator squad");
-        rm.objectIndicator = Asset("Object Indicator", true);
+        rm.objectIndicator = Build.Asset("Object Indicator", true);
         Build.Add<RawImage>("Icon", rm.objectIndicator, true);
-        rm.targetMarkerBlue = Asset("Target Marker Blue");
-        rm.targetMarkerRed = Asset("Target Marker Red");
-        rm.openDoorMarkerBlue = Asset("Open Door Marker Blue");
-        rm.openDoortMarkerRed = Asset("Open Door Marker Red");
-        rm.emotionPrefab = Asset("Emotion");
+        rm.targetMarkerBlue = Build.Asset("Target Marker Blue");
+        rm.targetMarkerRed = Build.Asset("Target Marker Red");
+        rm.openDoorMarkerBlue = Build.Asset("Open Door Marker Blue");
+        rm.openDoortMarkerRed = Build.Asset("Open Door Marker Red");
+        rm.emotionPrefab = Build.Asset("Emotion");
         Build.Fill(rm.emotionPrefab.gameObject.AddComponent<UpdateSlider>());
         rm.medkit = prefabs["Medkit"];
         rm.grenade = prefabs["HE Grenade"];
         rm.flashbang = prefabs["Flashbang"];
-        rm.rifleGrenade = Throwable(Asset("Rifle Grenade").gameObject, 120f, 10f, 0f);
-        rm.smokeGrenade = Throwable(Asset("Smoke Grenade").gameObject, 0f, 10f, 0f);
-        rm.muzzleFlash = Asset("Muzzle Flash");
+        rm.rifleGrenade = Throwable(Build.Asset("Rifle Grenade").gameObject, 120f, 10f, 0f);
+        rm.smokeGrenade = Throwable(Build.Asset("Smoke Grenade").gameObject, 0f, 10f, 0f);
+        rm.muzzleFlash = Build.Asset("Muzzle Flash");
         rm.fpsPlayer = Maps.Player;
         rm.femaleVoices = new[] { MakeVoice("voice A"), MakeVoice("voice B") };
         rm.emptyIcon = Build.Tex("empty");
