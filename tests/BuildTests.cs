@@ -46,16 +46,23 @@ public class BuildTests
     {
         Play.Fresh();
         var id = Play.Make<ID>("Unit");
-        Play.Frames(2);
+        Item vest = Play.Make<Item>("Vest");
+        id.girl = Play.Make<Girl>("Girl", id.transform);
+        id.girl.armor = vest.transform;
         id.armorTorso = 20f;
         id.armorTorsoMax = 100f;
+        id.armorHead = id.armorHeadMax = 100f;
         id.HitTorso(null, 40f, 0.25f);
         Assert.Equal(0f, id.armorTorso);
         Assert.Equal(80f, id.health);
-        id.HitHead(null, 30f, 0f);
-        Assert.Equal(50f, id.health);
+        Assert.Equal(0f, vest.condition);
+        id.HitHead(null, 40f, 0.5f);
+        Assert.Equal(80f, id.armorHead);
+        Assert.Equal(60f, id.health);
         Assert.True(id.headshot);
-        id.HitLimbs(null, 70f);
+        id.HitLimbs(null, 30f);
+        Assert.Equal(30f, id.health);
+        id.HitLimbs(null, 40f);
         Assert.Equal(0f, id.health);
         id.AddHealth(10);
         id.HitLimbs(null, 5f);

@@ -1,5 +1,5 @@
 // Missions through the host: a map loads after Ready, everyone spawns and fights, the player gives
-// orders, and the mission ends in its results; with the rules of damage, winning, losing and reward.
+// orders, and the mission ends in its results; with the rules of winning, losing and reward.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -103,28 +103,6 @@ public class CombatTests
         Assert.Equal("World", Application.loadedLevelName);
         Assert.Equal("2", Global.code.uiCampaign.txtStarsEarned.text);
         Assert.Equal(750, raid.GetReward());
-    }
-
-    [Fact]
-    public void ArmourTakesTheUnpiercedShareWhileItLastsAndLimbsHaveNone()
-    {
-        Play.Fresh();
-        ID unit = Play.Make<ID>("Unit");
-        Item vest = Play.Make<Item>("Vest");
-        unit.girl = Play.Make<Girl>("Girl", unit.transform);
-        unit.girl.armor = vest.transform;
-        unit.armorTorso = 20f;
-        unit.armorTorsoMax = 100f;
-        unit.armorHead = unit.armorHeadMax = 100f;
-        unit.HitTorso(null, 40f, 0.25f);
-        Assert.Equal(0f, unit.armorTorso);
-        Assert.Equal(80f, unit.health);
-        Assert.Equal(0f, vest.condition);
-        unit.HitHead(null, 40f, 0.5f);
-        Assert.Equal(80f, unit.armorHead);
-        Assert.Equal(60f, unit.health);
-        unit.HitLimbs(null, 30f);
-        Assert.Equal(30f, unit.health);
     }
 
     [Fact]
