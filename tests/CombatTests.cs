@@ -10,8 +10,8 @@ public class CombatTests
 {
     static void StartMission(int icon, int difficulty)
     {
-        Host.Start(Play.Fresh());
-        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1", "call UICampaign Open",
+        NewGame();
+        Do("call UICampaign Open",
             "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", "wait 5");
     }
 

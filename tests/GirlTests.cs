@@ -12,11 +12,10 @@ public class GirlTests
     static Global Gl { get { return Global.code; } }
 
     // A new game on the agent menu, then Anna's screen.
-    static void OpenAnna(bool tutorial = false)
+    static void OpenAnna()
     {
-        Host.Start(Play.Fresh());
-        Do("wait 2", "set Global showTutorial " + tutorial, "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 2");
-        if (!tutorial) Do("call SelectionIcon#0 Click");
+        NewGame();
+        Do("wait 1", "call SelectionIcon#0 Click");
     }
 
     [Fact]
@@ -130,17 +129,6 @@ public class GirlTests
         Assert.True(G("Vera").plots[0].completed);
         Assert.Equal(1, Gl.overlayPanelManager.currentPanelIndex);
         Assert.Equal("Vera", Gl.uiNewItem.title.text);
-    }
-
-    [Fact]
-    public void ClosingTheTutorialIntroOpensThePdaAndTutorialStepOne()
-    {
-        OpenAnna(true);
-        Assert.Equal("Intro", Gl.uiDialog.curplot.name);
-        Do("call UIDialog Close");
-        Assert.Equal(13, Gl.mainPanelManager.currentPanelIndex);
-        Assert.True(Gl.uiTutorial.gameObject.activeSelf);
-        Assert.Equal(1, Gl.tutorialIndex);
     }
 
     [Fact]

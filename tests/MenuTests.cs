@@ -11,8 +11,6 @@ public class MenuTests
 {
     static Global G { get { return Global.code; } }
 
-    static void NewGame(string data = null) { Host.Start(data ?? Play.Fresh()); Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1"); }
-
     [Fact]
     public void EscapeClosesTheOpenScreenInOrderAndTogglesThePauseMenuInAMission()
     {
@@ -80,8 +78,12 @@ public class MenuTests
     public void PdaOpensOnItsFirstPageAndTutorialStepsShowTheirGroups()
     {
         Host.Start(Play.Fresh());
-        Do("wait 2", "set Global showTutorial true", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1", "call UIDialog Close");
+        Do("wait 2", "set Global showTutorial true", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
+        Assert.Equal("Intro", G.uiDialog.curplot.name);
+        Do("call UIDialog Close");
         Assert.Equal(13, G.mainPanelManager.currentPanelIndex);
+        Assert.True(G.uiTutorial.gameObject.activeSelf);
+        Assert.Equal(1, G.tutorialIndex);
         Assert.True(G.uiPDA.panels[0].activeSelf && !G.uiPDA.panels[1].activeSelf);
         Assert.True(G.uiTutorial.group1[0].activeSelf && !G.uiTutorial.group2[0].activeSelf);
         Do("call UIPDA SelectPanel 1", "call UITutorial Open 2");

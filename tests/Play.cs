@@ -29,10 +29,10 @@ static class Play
         foreach (string line in lines) Host.Execute(line, Out);
     }
 
-    // A new game in the first slot, on the agent menu.
-    public static void NewGame()
+    // A new game in the first slot (of a fresh data folder unless one is given), on the agent menu.
+    public static void NewGame(string data = null)
     {
-        Host.Start(Fresh());
+        Host.Start(data ?? Fresh());
         Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
     }
 

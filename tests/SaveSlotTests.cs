@@ -28,8 +28,7 @@ public class SaveSlotTests
     public void SavedSlotLoadsAfterARestartWithItsItemsModsAndConditionThenDeletes()
     {
         string data = Play.Fresh();
-        Host.Start(data);
-        Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
+        NewGame(data);
         Global.code.money = 1234;
         Item rifle = Anna.rifle.GetComponent<Item>();
         rifle.condition = 0.4f;
