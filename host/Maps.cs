@@ -59,8 +59,6 @@ internal static class Maps
         go.AddComponent<EyeAndHeadAnimator>();
         go.AddComponent<LookTargetController>();
         Character c = go.AddComponent<Character>();
-        c.props = c.hairs = new GameObject[0];
-        c.patrolPoints = new Transform[0];
         c.inaccuracy = 2f;
         c.spreadRate = 1f;
         c.chestBone = Zone<BoxCollider>("Body", t, CrashData.CrashType.Body, t, new Vector3(0f, 1.2f, 0f)).transform;
@@ -169,8 +167,6 @@ internal static class Maps
         Objective o = Point<Objective>("Eliminate", map, 0f, 40f).GetComponent<Objective>();
         o.isWinningCondition = true;
         o.eliminateSquads = new[] { sq };
-        o.interactObjects = new InteractableObject[0];
-        o.keepAlive = o.nextObjectives = new Transform[0];
         o.description = Build.Two("Eliminate the hostiles", "消灭敌人");
     }
 }
