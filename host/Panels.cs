@@ -38,6 +38,7 @@ internal static class Panels
         Put(combat, "txtWaves", Group(combat.transform, "Waves"));
         Put(combat, "objectiveGroup", combat.transform);
         Put(combat, "optionalObjectiveGroup", combat.objectiveGroup);
+        Put(combat, "medicalKitText", Put(combat, "medkitGroup", combat.transform).transform);
         combat.rollHintTextPrefab = TextHolder<RollHintText>("Roll Hint");
         combat.objectivePrefab = TextHolder<Transform>("Objective");
         combat.girlCombatIconPrefab = Icon<GirlCombatIcon>("Girl Combat Icon");

@@ -1,8 +1,12 @@
 // The program that plays Unity's part: it registers the scenes and prefabs, loads the World, runs
 // frames, and takes a player's commands from standard input, one a line:
 //   call <Type>[#n] <Method> [args]   a button's click: a public method of the n-th active component
+//                                      (of a hidden one when none is active); refused while the
+//                                      component's own Button is hidden or not interactable
+//   click <name>[#n]                   a player's click on the n-th Button of an object of that name
 //   set <Type>[#n] <field> <value>    a player's change of a slider, toggle, selector or field
-//   key <KeyCode>, mouse <button>      pressed during the next frame
+//   key <KeyCode> [seconds], mouse <button> [seconds]
+//                                      pressed during the next frame, or held for that long
 //   wait <seconds>                     runs frames
 //   show <Type>[#n]                    prints each active Text under that component
 //   quit
@@ -55,8 +59,9 @@ static class Host
             {
                 case "call": Call(Find(words[1]), words[2], words.Skip(3).ToArray()); break;
                 case "set": Set(Find(words[1]), words[2], string.Join(" ", words.Skip(3))); break;
-                case "key": Input.PressKey(Enum.Parse<KeyCode>(words[1], true)); break;
-                case "mouse": Input.PressMouse(int.Parse(words[1])); break;
+                case "click": Clickable((Button)Find(words[1], true)).Click(); break;
+                case "key": Input.Press(Enum.Parse<KeyCode>(words[1], true), Held(words)); break;
+                case "mouse": Input.Press(KeyCode.Mouse0 + int.Parse(words[1]), Held(words)); break;
                 case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return;
                 case "show": Show(Find(words[1]), output); break;
                 default: output.WriteLine("unknown command: " + words[0]); return;
@@ -75,18 +80,35 @@ static class Host
 
     internal static void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / Engine.FixedStep)); i++) Engine.Step();
+        for (int i = 0; i < Frames(seconds); i++) Engine.Step();
     }
 
-    // "<Type>[#n]": the n-th (from 0) active component of that type.
-    internal static Component Find(string spec)
+    static int Frames(float seconds) { return Math.Max(1, (int)Math.Round(seconds / Engine.FixedStep)); }
+
+    // The frames a key or button is held: one, or as many as the seconds after it take.
+    static int Held(string[] words)
+    {
+        return words.Length > 2 ? Frames(float.Parse(words[2], CultureInfo.InvariantCulture)) : 1;
+    }
+
+    // "<Type>[#n]": the n-th (from 0) active component of that type, or of the hidden ones of the
+    // loaded scene when none is active; with button, the n-th Button of an object of that name.
+    internal static Component Find(string spec, bool button = false)
     {
         string[] parts = spec.Split('#');
-        Type type = TypeNamed(parts[0]);
+        Func<Component, bool> match = button ? c => c is Button && c.name == parts[0] : TypeNamed(parts[0]).IsInstanceOfType;
         int n = parts.Length > 1 ? int.Parse(parts[1]) : 0;
-        Component[] found = Object.FindObjectsOfType<Component>().Where(type.IsInstanceOfType).ToArray();
-        if (n >= found.Length) throw new ArgumentException("no active " + spec);
+        Component[] found = Object.FindObjectsOfType<Component>().Where(match).ToArray();
+        if (found.Length == 0) found = Object.FindObjectsOfType<Component>(true).Where(match).ToArray();
+        if (n >= found.Length) throw new ArgumentException("no " + spec);
         return found[n];
+    }
+
+    // A player's click goes through the button: nothing happens while it is hidden or not interactable.
+    static Button Clickable(Button button)
+    {
+        if (!button.Clickable) throw new ArgumentException(button.name + " is hidden or not interactable");
+        return button;
     }
 
     static Type TypeNamed(string name)
@@ -99,6 +121,7 @@ static class Host
 
     static void Call(Component target, string method, string[] args)
     {
+        if (target.GetComponent<Button>() is Button button) Clickable(button);
         MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .Where(x => x.Name == method)
             .FirstOrDefault(x => x.GetParameters().Length == args.Length
@@ -155,6 +178,7 @@ static class Host
 
     internal static bool Shown(Transform t)
     {
+        if (!t.gameObject.activeInHierarchy) return false;
         for (; t != null; t = t.parent)
             if (t.GetComponent<CanvasGroup>() is CanvasGroup g && g.alpha <= 0f) return false;
         return true;

@@ -41,7 +41,11 @@ public class CampaignTests
         Do("call UICampaign ButtonPreviousPage", "call UICampaign ButtonPreviousPage", "call MissionIcon#0 Click");
         Assert.True(campaign.panelDifficulty.activeSelf);
 
+        // Locked until its contract is reached, the rescue's button takes no click; then it asks for stars.
         Do("call MissionIcon#2 Click");
+        Assert.Equal("", Global.code.uiCombat.prompt.text);
+        Global.code.missions.GetItemWithName("Defense").GetComponent<Mission>().stars = 1;
+        Do("call UICampaign Open", "call MissionIcon#2 Click");
         Assert.Equal("You need at least 3 stars to rescue Vera", Global.code.uiCombat.prompt.text);
         Assert.False(Named("Vera").unlocked);
         Global.code.allstars = 3;

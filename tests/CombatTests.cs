@@ -11,6 +11,8 @@ public class CombatTests
     static void StartMission(int icon, int difficulty)
     {
         NewGame();
+        // The missions before it are won, so that its contract is open.
+        foreach (Transform won in Global.code.missions.items.GetRange(0, icon)) won.GetComponent<Mission>().stars = 1;
         Do("call UICampaign Open",
             "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", "wait 5");
     }
@@ -55,7 +57,7 @@ public class CombatTests
 
         HitBody(player.transform, 60f, 1f);
         Assert.Equal(40f, player.health);
-        // The host presses the button for one frame: the medkit starts, and stops as it is let go.
+        // A press of one frame: the medkit starts, and stops as it is let go.
         Do("key Alpha4", "mouse 0");
         Assert.Same(RM.code.medkit, player.itemInHand);
         Assert.True(PlayerControl.code.isUsing);
@@ -64,6 +66,11 @@ public class CombatTests
         Assert.Equal("Using Medkit", Global.code.uiCombat.txtUsingTitle.text);
         Assert.Equal(0.01f, Global.code.uiCombat.usingProgressBar.fillAmount);
         Assert.False(PlayerControl.code.isUsing);
+        // Held to the end, it heals and is used up; let go early, it healed nothing.
+        Assert.Equal(40f, player.health);
+        Do("mouse 0 2.5", "wait 2.5");
+        Assert.Equal(90f + Global.code.playerGirl.medicalGrade, player.health);
+        Assert.Equal(0, Global.code.playerGirl.GetItemAmountByName("Medkit"));
 
         Character anna = Scene.code.blueteam.items[0].GetComponent<Character>();
         Do("key Z");

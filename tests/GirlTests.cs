@@ -121,6 +121,7 @@ public class GirlTests
     public void RescuePlotFollowsChoiceZeroAndOpensTheNewGirlPanel()
     {
         OpenAnna();
+        foreach (Transform mission in Gl.missions.items.GetRange(0, 2)) mission.GetComponent<Mission>().stars = 1;
         Do("set Global allstars 3", "call UICampaign Open", "call MissionIcon#2 Click", "wait 1.2", "mouse 0", "wait 1.2",
             "call UIDialog ChoiceButtonClicked 0", "wait 1.2");
         Assert.Equal("Vera", Gl.uiDialog.npcName.text);

@@ -66,12 +66,14 @@ namespace UnityEngine
             if (go) go.Root.dontDestroy = true;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
+
+        internal static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             var found = new List<T>();
             foreach (GameObject go in Engine.objects.ToArray())
             {
-                if (!go.IsLive || !go.activeInHierarchy) continue;
+                if (!go.IsLive || !includeInactive && !go.activeInHierarchy) continue;
                 if (go is T g) found.Add(g);
                 foreach (Component c in go.components)
                     if (c is T t && !c.destroyed) found.Add(t);

@@ -508,26 +508,30 @@ namespace UnityEngine
 
     public static class Input
     {
-        static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        // Keys pressed for the coming frames, and the keys held now with the frames left of each hold.
+        static Dictionary<KeyCode, int> pending = new Dictionary<KeyCode, int>(), holding = new Dictionary<KeyCode, int>();
+        static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        internal static void Reset() { pending.Clear(); held.Clear(); up.Clear(); }
-        internal static void PressKey(KeyCode key) { pending.Add(key); }
-        internal static void PressMouse(int button) { pending.Add(KeyCode.Mouse0 + button); }
+        internal static void Reset() { pending.Clear(); holding.Clear(); down.Clear(); up.Clear(); }
+        internal static void Press(KeyCode key, int frames) { pending[key] = Math.Max(1, frames); }
 
+        // Down on the first held frame of a press, Up on the frame after its hold ends.
         internal static void BeginFrame()
         {
-            up = held;
-            held = pending;
-            pending = new HashSet<KeyCode>();
-            up.ExceptWith(held);
+            up = new HashSet<KeyCode>(holding.Keys);
+            foreach (KeyCode key in up) if (--holding[key] == 0) holding.Remove(key);
+            down = new HashSet<KeyCode>(pending.Keys);
+            foreach (var press in pending) holding[press.Key] = press.Value;
+            pending.Clear();
+            up.ExceptWith(holding.Keys);
         }
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
+        public static bool GetKey(KeyCode key) { return holding.ContainsKey(key); }
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyDown(string name) { return Enum.TryParse(KeyName(name), true, out KeyCode key) && GetKeyDown(key); }
-        public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return held.Contains(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
         // No stick or mouse moves here: every axis rests at 0.
         public static float GetAxis(string axisName) { return 0f; }

@@ -60,10 +60,12 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
-        // A player's click: invokes onClick when the button is active, enabled and interactable.
+        // A player can click the button while it is active, enabled and interactable; a click invokes onClick.
+        internal bool Clickable { get { return this && enabled && interactable && gameObject.activeInHierarchy; } }
+
         internal void Click()
         {
-            if (this && enabled && interactable && gameObject.activeInHierarchy) onClick.Invoke();
+            if (Clickable) onClick.Invoke();
         }
     }
 
