@@ -1,5 +1,5 @@
 // The editor's part for the missions: one map scene per mission map name (Scene, ground, spawners,
-// covers, waypoints, an enemy squad with its eliminate objective), the player prefab (RM.fpsPlayer),
+// covers, waypoints, an enemy squad with its goal and eliminate objective), the player prefab (RM.fpsPlayer),
 // the combat units (enemy, friendly, civilian and each girl's "Girl Prefabs/<name>") and the result
 // scene. Art is blank.
 using UnityEngine;
@@ -8,7 +8,7 @@ using RealisticEyeMovements;
 
 internal static class Maps
 {
-    internal static Transform Player, Enemy, Friendly, Civilian;
+    internal static Transform Player, Enemy, Attacker, Friendly, Civilian;
 
     static Transform Weapon(string path) { return Resources.Load<Transform>("Items/Weapons/" + path); }
 
@@ -16,6 +16,9 @@ internal static class Maps
     {
         Player = MakePlayer();
         Enemy = Unit("Enemy", false, false);
+        // The survival waves' enemy: no squad gives it a goal, so it closes in on the player.
+        Attacker = Unit("Enemy", false, false);
+        Attacker.GetComponent<Character>().canSurroundPlayer = true;
         Friendly = Unit("Friendly", true, false);
         Civilian = Unit("Civilian", false, true);
         foreach (string girl in new[] { "Kate", "Anna", "Vera" })
@@ -30,9 +33,9 @@ internal static class Maps
     }
 
     // The mission's units and weapons, as the mission's LevelData lists them.
-    internal static void Fill(LevelData data)
+    internal static void Fill(LevelData data, bool survival)
     {
-        data.possibleEnemies = new[] { Enemy };
+        data.possibleEnemies = new[] { survival ? Attacker : Enemy };
         data.possibleFriendlies = new[] { Friendly };
         data.possibleCivilians = new[] { Civilian };
     }
@@ -163,6 +166,7 @@ internal static class Maps
         Squad sq = Point<Squad>("Squad", map, 0f, 40f).GetComponent<Squad>();
         sq.units = new[] { Enemy, Enemy, Enemy };
         sq.weapons = new[] { Weapon("Rifles/Assault Rifle"), Weapon("Rifles/Assault Rifle"), Weapon("Pistols/Pistol") };
+        sq.strategicGoal = map.Find("Friendly Spawner 0"); // the squad advances toward the player's squad
         for (int i = 0; i < 3; i++) Point<Transform>("Spawn " + i, sq.transform, i * 3f - 3f, 40f);
         Objective o = Point<Objective>("Eliminate", map, 0f, 40f).GetComponent<Objective>();
         o.isWinningCondition = true;

@@ -367,7 +367,7 @@ internal static class World
         data.civilianNumber = 2;
         data.friendlyNumber = 2;
         data.possibleFriendlyWeapons = new[] { prefabs["Assault Rifle"] };
-        Maps.Fill(data);
+        Maps.Fill(data, type == MissionType.survival);
         return m;
     }
 

@@ -290,8 +290,8 @@ public class WeaponRaycast : MonoBehaviour
 
     public void OpenFire()
     {
-        // Owners tagged "D" never fire.
-        if (owner != null && owner.tag == "D")
+        // A gun whose owner is dead (tagged "D") or gone never fires.
+        if (owner == null || owner.tag == "D")
         {
             return;
         }

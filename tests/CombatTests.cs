@@ -50,6 +50,9 @@ public class CombatTests
     {
         StartMission(0, 1);
         ID player = PlayerControl.code._ID;
+        // The advancing hostiles are downed first, so that only the test's own hits hurt the player.
+        foreach (Transform enemy in Scene.code.enemies.items) HitBody(enemy, 1000f, 1f);
+        player.health = player.maxHealth;
         Do("key Alpha2");
         Assert.Same(Global.code.playerGirl.pistol, player.itemInHand);
         Do("key Alpha1");
@@ -119,6 +122,15 @@ public class CombatTests
         Do("wait 40");
         Assert.Equal(Scene.code.maxRounds, Scene.code.curRounds);
         Assert.True(Scene.code.canWin);
+        // The next wave removed the dead of the first; the guns they dropped fire no more.
+        WeaponRaycast[] dropped = Object.FindObjectsOfType<WeaponRaycast>().Where(gun => gun.owner == null).ToArray();
+        Assert.NotEmpty(dropped);
+        foreach (WeaponRaycast gun in dropped)
+        {
+            int rounds = gun.curMag;
+            gun.OpenFire();
+            Assert.Equal(rounds, gun.curMag);
+        }
 
         StartMission(0, 1);
         foreach (Transform friendly in Scene.code.friendlies.items.ToArray()) HitBody(friendly, 1000f, 1f);
