@@ -153,17 +153,19 @@ static class Host
         p.SetValue(target, Convert(value, p.PropertyType));
     }
 
-    // A component argument is found by its object's name among the active objects.
+    // A component argument is found by its object's name among the active objects, one of exactly
+    // that type first (a unit's Transform before a UI page's RectTransform of the same name).
     static object Convert(string text, Type type)
     {
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text, true);
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
-            foreach (Component c in Object.FindObjectsOfType<Component>())
-                if (c.name == text && (type == typeof(GameObject) || type.IsInstanceOfType(c)))
-                    return type == typeof(GameObject) ? c.gameObject : c;
-            throw new ArgumentException("no active " + type.Name + " named " + text);
+            Component c = Object.FindObjectsOfType<Component>()
+                .Where(x => x.name == text && (type == typeof(GameObject) || type.IsInstanceOfType(x)))
+                .OrderBy(x => x.GetType() != type).FirstOrDefault()
+                ?? throw new ArgumentException("no active " + type.Name + " named " + text);
+            return type == typeof(GameObject) ? c.gameObject : c;
         }
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }

@@ -518,6 +518,8 @@ public class Character : MonoBehaviour
                             Global.code.uiCombat.AddRollHint("You killed " + _ID.girl.GetName(), Color.white);
                         }
                         Scene.code.kills += 1;
+                        Global.code.AddAchievementsPoint(AchievementType.Kill_10);
+                        SteamMain.code.SteamAchievements.AchiInfo.AddSteamAchiPrograss(SteamAchievementKeys.KILL_MAN_10);
 
                     }
                     else

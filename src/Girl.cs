@@ -395,6 +395,8 @@ public class Girl : MonoBehaviour
 		if (exp >= GetNextExp())
 		{
 			level++;
+			Global.code.AddAchievementsPoint(AchievementType.Level_5);
+			SteamMain.code.SteamAchievements.AchiInfo.AddSteamAchiPrograss(SteamAchievementKeys.LEVEL_30);
 		}
 	}
 

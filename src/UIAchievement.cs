@@ -66,7 +66,10 @@ public class UIAchievement : MonoBehaviour
                         btn.onClick.AddListener(delegate
                         {
                             _item.isReceived = true;
-                            Debug.Log("领取奖励，调用通用方法就行");
+                            Global.code.AddMoney(_item.RewardCoin);
+                            Global.code.playerGirl.AddExp(_item.RewardExp);
+                            foreach (Item rewardItem in _item.RewardItems)
+                                Global.code.uiInventory.AddItemToStorage(Utility.Instantiate(rewardItem.transform));
                             ShowContent();
                         });
                     }

@@ -10,11 +10,13 @@ public class AchievementTests
 {
     static string Txt(Transform t, string path) { return t.Find(path).GetComponent<Text>().text; }
 
+    static SteamAchiData Steam(string key) { return SteamMain.code.SteamAchievements.AchiInfo.AllAchievements.Find(a => a.m_eAchievementKey.ToString() == key); }
+
     [Fact]
     public void PointsFinishAnAchievementWhoseRewardIsReceivedOnceFromTheList()
     {
-        Host.Start(Play.Fresh());
-        Do("wait 2", "call Global AddAchievementsPoint Level_5 3", "call UIAchievement Open");
+        NewGame();
+        Do("call Global AddAchievementsPoint Level_5 3", "call UIAchievement Open");
         AchievementData level = Global.code.AllAchievement[0];
         Assert.Equal(AchievementState.Doing, level.curState);
         Transform list = ((UIAchievement)Host.Find("UIAchievement")).AchiRect.content;
@@ -28,13 +30,21 @@ public class AchievementTests
         Do("call Global AddAchievementsPoint Level_5 2", "call UIAchievement Open");
         Assert.Equal(new[] { 5, 2 }, new[] { level.curNum, list.childCount });
         Assert.Equal(AchievementState.Finish, level.curState);
-        Button receive = list.GetChild(0).Find("receiveBtn").GetComponent<Button>();
-        Assert.True(receive.interactable);
-        receive.Click();
-        Play.Frames(1);
+        Assert.True(list.GetChild(0).Find("receiveBtn").GetComponent<Button>().interactable);
+        // Receiving pays the coins, the exp (here enough for the player's girl to level up) and the items.
+        Girl player = Global.code.playerGirl;
+        player.exp = 450;
+        int money = Global.code.money, stored = Global.code.uiInventory.items.items.Count;
+        Do("click receiveBtn");
         Assert.True(level.isReceived);
         Assert.False(list.GetChild(0).Find("receiveBtn").GetComponent<Button>().interactable);
         Assert.True(list.GetChild(0).Find("received").gameObject.activeSelf);
+        Assert.Equal(new[] { money + 500, 550, 1 }, new[] { Global.code.money, player.exp, player.level });
+        Assert.Equal(1, Steam("LEVEL_30").CurValue);
+        Assert.Equal(stored + 1, Global.code.uiInventory.items.items.Count);
+        Assert.Equal("Medkit", Global.code.uiInventory.items.items[stored].name);
+        Do("click receiveBtn");
+        Assert.Equal(money + 500, Global.code.money);
     }
 
     [Fact]

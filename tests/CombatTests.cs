@@ -95,6 +95,17 @@ public class CombatTests
     }
 
     [Fact]
+    public void APlayersKillCountsTowardTheKillAchievements()
+    {
+        StartMission(0, 1);
+        Scene.code.enemies.items.First(e => e.tag != "D").GetComponent<ID>().HitTorso(PlayerControl.code.transform, 1000f, 1f);
+        Do("wait 0.1");
+        Assert.Equal(1, Scene.code.kills);
+        Assert.Equal(1, Global.code.AllAchievement.Find(a => a.SelfType == AchievementType.Kill_10).curNum);
+        Assert.Equal(1, SteamMain.code.SteamAchievements.AchiInfo.AllAchievements.Find(a => a.m_eAchievementKey == SteamAchievementKeys.KILL_MAN_10).CurValue);
+    }
+
+    [Fact]
     public void WinPaysRewardBonusAndEarningsRaisesStarsLevelAndAffectionAndLeaveShowsThem()
     {
         StartMission(0, 2);
