@@ -22,7 +22,7 @@ internal static class World
         AddPlotScene("Anna Room", "Anna", false);
         AddPlotScene("Vera Room", "Vera", false);
         AddPlotScene("Intro", "Anna", true);
-        AddPlotScene("Evening", "Anna", true);
+        AddPlotScene("Natalia Office", "Anna", true);
         AddPlotScene("Extraction", "Vera", true);
         AddPlotScene("Confession", "Vera", true);
         Engine.RegisterScene("World", BuildWorld);
@@ -201,7 +201,7 @@ internal static class World
         Equip(kate, "Assault Rifle", "Pistol", "Medkit", "HE Grenade", "Flashbang");
         Equip(anna, "Assault Rifle", "Pistol", "Medkit", "HE Grenade");
         Plot intro = AddPlot(anna, "Intro", "First Day", "第一天", 0, false);
-        AddPlot(anna, "Evening", "An Evening Together", "共度夜晚", 2, false);
+        AddPlot(anna, "Natalia Office", "In the Office", "在办公室", 2, false);
         AddPlot(vera, "Extraction", "Extraction", "撤离", 0, true);
         AddPlot(vera, "Confession", "Confession", "告白", 3, false);
 

@@ -254,8 +254,8 @@ public class UIDialog : MonoBehaviour
 		} 
 		step = 0;
 		curchoiceselection = 0;
-		curplot = null;
 		Close ();
+		curplot = null;
 	}
 
 	public void LockDialog ()

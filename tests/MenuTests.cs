@@ -79,8 +79,11 @@ public class MenuTests
     {
         Host.Start(Play.Fresh());
         Do("wait 2", "set Global showTutorial true", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
-        Assert.Equal("Intro", G.uiDialog.curplot.name);
-        Do("call UIDialog Close");
+        Plot intro = G.uiDialog.curplot;
+        Assert.Equal("Intro", intro.name);
+        // Played to its end: the PDA and the tutorial's first step open.
+        Do("wait 0.2", "mouse 0", "wait 1.2", "call UIDialog ChoiceButtonClicked 1", "wait 1.2", "mouse 0", "wait 1.2", "mouse 0", "wait 1.2");
+        Assert.True(intro.completed);
         Assert.Equal(13, G.mainPanelManager.currentPanelIndex);
         Assert.True(G.uiTutorial.gameObject.activeSelf);
         Assert.Equal(1, G.tutorialIndex);
