@@ -34,17 +34,24 @@ public class Item : MonoBehaviour
 	public float modRofIncrease = 1f;
 	public int modMagSizeIncrease;
 
-	// The item's worth as it stands: its own price and the price of each mod bought for it.
+	// The item's own price, kept when GetCost first runs, so that cost can carry the bought mods.
+	[SerializeField] int ownCost = -1;
+
+	// The item's worth as it stands, left in cost: its own price and the price of each mod bought for it.
 	public int GetCost()
 	{
-		int total = cost;
+		if (ownCost < 0)
+		{
+			ownCost = cost;
+		}
+		cost = ownCost;
 		foreach (Transform mod in mods.items)
 		{
 			if (mod && mod.GetComponent<Item>().purchased)
 			{
-				total += mod.GetComponent<Item>().cost;
+				cost += mod.GetComponent<Item>().cost;
 			}
 		}
-		return total;
+		return cost;
 	}
 }

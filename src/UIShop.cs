@@ -155,11 +155,23 @@ public class UIShop : MonoBehaviour{
 	}
 
 	public void SortPriceUp(){
-		
+		ShowSorted(Utility.BubbleSortLowestPrice);
 	}
 
 	public void SortPriceDown(){
-		
+		ShowSorted(Utility.BubbleSortHighestPrice);
+	}
+
+	// Shows the listed items again in the order sort leaves them.
+	void ShowSorted(System.Action<Transform[]> sort){
+		Transform[] items = new Transform[iconGroup.childCount];
+		for (int i = 0; i < items.Length; i++)
+		{
+			items[i] = iconGroup.GetChild(i).GetComponent<ShopWeaponButton>().item;
+			Destroy(iconGroup.GetChild(i).gameObject);
+		}
+		sort(items);
+		InstantiateIcon(new List<Transform>(items));
 	}
 
 	public void ButtonShowEquipments(){

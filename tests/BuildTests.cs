@@ -37,8 +37,11 @@ public class BuildTests
             mod.purchased = bought;
             gun.mods.AddItem(mod.transform);
         }
+        // cost is left at the price with the bought mods; again, or on a copy, no mod counts twice.
         Assert.Equal(1300, gun.GetCost());
-        Assert.Equal(1000, gun.cost);
+        Assert.Equal(1300, gun.cost);
+        Assert.Equal(1300, gun.GetCost());
+        Assert.Equal(1300, Object.Instantiate(gun).GetCost());
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Shop, storage, equipment slots and gun mods, driven through the host as a player clicks them.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -86,6 +87,18 @@ public class ShopTests
         Assert.True(Storage.CheckItem(kateArmor));
         Assert.False(Global.code.uiPreparation.icons.items[1].GetComponent<AgentSelectionIcon>().slots[2].txtname.gameObject.activeSelf);
         Assert.Same(kate, Global.code.uiPlayer.equipmentSlots[2].girl);
+    }
+
+    static int[] ShopPrices() { return Global.code.uiShop.iconGroup.Cast<Transform>().Select(i => i.GetComponent<ShopWeaponButton>().item.GetComponent<Item>().cost).ToArray(); }
+
+    [Fact]
+    public void SortingShowsTheListedItemsAgainByPrice()
+    {
+        NewGame();
+        Do("call UIShop Open false", "call UIShop SortPriceUp");
+        Assert.Equal(new[] { 500, 1500, 1800, 2500, 3500, 6000, 8000 }, ShopPrices());
+        Do("call UIShop ButtonShowEquipments", "call UIShop SortPriceDown");
+        Assert.Equal(new[] { 1200, 800, 400, 300, 300 }, ShopPrices());
     }
 
     [Fact]
