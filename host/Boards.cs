@@ -1,6 +1,6 @@
 // The World's panels that no Global field names, under the Canvas and shown from the start: the
 // instructions, data, notice and event panels, the achievement list (with its list-entry prefab
-// holding the children UIAchievement finds by path) and the quest board with a few quests.
+// holding the children UIAchievement finds by path) and the quest board listing a few quests.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,8 +41,12 @@ internal static class Boards
         Transform button = global::Build.Asset("Quest Button", true);
         global::Build.Fill(button.gameObject.AddComponent<QuestButton>());
         board.questButtonPrefab = button;
+        // The selected quest's details, which the board hides while none is selected.
+        Put(board, "detailGroup", "questWindow");
         foreach (string f in new[] { "txtRewards", "txtDesc", "txtTitle", "btnAbandon", "btnAccept", "progressGroup", "txtProgress", "progressBar", "txtTime" })
-            Put(board, f, "questWindow");
+            Put(board, f, "questWindow/detailGroup");
+        board.btnAbandon.AddComponent<Button>().onClick.AddListener(board.ButtonAbandon);
+        board.btnAccept.AddComponent<Button>().onClick.AddListener(board.ButtonAccept);
         foreach (string f in new[] { "txtRewardComplete", "txtDescComplete", "txtTitleComplete", "picComplete" })
             Put(board, f, "completeWindow");
         board.questWindow = board.transform.Find("questWindow").gameObject;
@@ -52,6 +56,7 @@ internal static class Boards
         AddQuest(board, quests, "Patrol", "Patrol the harbor", "Walk the docks and report anything odd.", 300, 50);
         AddQuest(board, quests, "Escort", "Escort the convoy", "Keep the supply trucks safe to the outpost.", 800, 120);
         AddQuest(board, quests, "Recon", "Scout the village", "Find the enemy camp near the village.", 500, 80);
+        board.InitiateQuests(board.quests.items.ToArray(), false);
     }
 
     static GameObject Obj(string name, Transform parent) { return global::Build.Obj(name, parent, true); }

@@ -15,5 +15,6 @@ public class QuestButton : MonoBehaviour
 	
 	public void Clicked()
 	{
+		GetComponentInParent<UIQuest>().ShowQuest(quest);
 	}
 }

@@ -67,20 +67,23 @@ public class AchievementTests
     }
 
     [Fact]
-    public void QuestBoardListsItsQuestsShowsTheSelectedOneAbandonsAndShowsCompletion()
+    public void QuestBoardOpensWithItsListShowsTheClickedQuestAbandonsAndShowsCompletion()
     {
         Host.Start(Play.Fresh());
         Do("wait 2");
         var board = (UIQuest)Host.Find("UIQuest");
-        board.InitiateQuests(board.quests.items.ToArray(), false);
-        Do("call UIQuest ShowQuest Recon");
+        Assert.Equal("Patrol the harbor", board.txtTitle.text);
+        Do("call QuestButton#2 Clicked");
         Assert.Equal(3, board.questButtonGroup.childCount);
         Assert.Equal("Escort the convoy", board.questButtonGroup.GetChild(1).GetComponent<QuestButton>().text.text);
         Assert.Equal(new[] { "Scout the village", "Find the enemy camp near the village.", "Money: 500       Exp: 80", "0% Complete" },
             new[] { board.txtTitle.text, board.txtDesc.text, board.txtRewards.text, board.txtProgress.text });
         Assert.True(board.detailGroup.activeSelf && board.btnAbandon.activeSelf);
-        Do("call UIQuest ButtonAbandon");
+        Do("click btnAbandon");
         Assert.Equal("Patrol the harbor", board.selectedQuest.questName);
+        // Opened again, the board has nothing selected: its details and their Abandon button are hidden.
+        Do("call UIQuest Close", "call UIQuest Open", "click btnAbandon");
+        Assert.True(board.selectedQuest == null && !board.detailGroup.activeSelf);
         Do("call UIQuest ShowCompleteQuestWindow Recon");
         Assert.True(board.completeWindow.activeSelf && !board.questWindow.activeSelf);
         Assert.Equal("Scout the village", board.txtTitleComplete.text);

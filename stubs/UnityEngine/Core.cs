@@ -172,7 +172,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return m_go.GetComponent<T>(); }
 
         // The component on this object or the nearest parent that has one.
-        internal T GetComponentInParent<T>() where T : Component
+        public T GetComponentInParent<T>() where T : Component
         {
             for (Transform t = transform; t != null; t = t.m_parent)
                 if (t.GetComponent<T>() is T found) return found;
