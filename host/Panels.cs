@@ -166,7 +166,7 @@ internal static class Panels
         Label(menu.transform, "Abandon", "Abandon mission", "放弃任务");
         UIInventory inventory = global.uiInventory = Panel<UIInventory>(overlayRoot);
         inventory.itemicon = Icon<InventoryItemIcon>("Inventory Item Icon", i => i.gameObject.AddComponent<Button>());
-        inventory.modIconPrefab = Icon<GunModIcon>("Gun Mod Icon", i => Put(i, "buttonInstall", i.transform).AddComponent<Button>());
+        inventory.modIconPrefab = Icon<GunModIcon>("Gun Mod Icon", i => Put(i, "buttonInstall", i.transform).AddComponent<Button>().onClick.AddPersistentListener(i.ButtonPurchase));
         inventory.modIconPrefab.GetComponent<GunModIcon>().disabled.SetActive(false); // shown only when another scope is bought
         global::Build.Fill(inventory);
         UIFile file = global.uiFile = global::Build.Fill(Panel<UIFile>(overlayRoot));

@@ -109,7 +109,7 @@ public class ShopTests
         float inaccuracy = gun.inaccuracy, handling = gun.recoilRevoerySpeed, damage = gun.damage, speed = gun.muzzleSpeed, noise = gun.firingNoise;
         Do("call UIInventory Open", "call InventoryItemIcon#2 ShowInfo");
         Assert.Equal(3, Global.code.uiInventory.modGroup.childCount);
-        Do("call GunModIcon#0 ButtonPurchase");
+        Do("click buttonInstall#0");
         Assert.Equal(4600, Global.code.money);
         Assert.True(gun.GetComponent<Item>().mods.GetItemWithName("Red Dot Sight").GetComponent<Item>().purchased);
         Assert.Equal(inaccuracy * 0.8f, gun.inaccuracy, 4);
@@ -118,10 +118,13 @@ public class ShopTests
         GunModIcon scope = Global.code.uiInventory.modGroup.GetChild(1).GetComponent<GunModIcon>();
         Assert.True(scope.disabled.activeSelf);
         Assert.False(scope.buttonInstall.GetComponent<Button>().interactable);
+        Do("click buttonInstall#0");
+        Assert.Equal(4600, Global.code.money);
+        Assert.False(gun.GetComponent<Item>().mods.GetItemWithName("4x Scope").GetComponent<Item>().purchased);
         GunModIcon silencer = Global.code.uiInventory.modGroup.GetChild(2).GetComponent<GunModIcon>();
         Assert.False(silencer.disabled.activeSelf);
 
-        Do("call GunModIcon#2 ButtonPurchase");
+        Do("click buttonInstall#1");
         Assert.Equal(4000, Global.code.money);
         Assert.Equal(damage * 0.95f, gun.damage, 4);
         Assert.Equal(speed * 0.95f, gun.muzzleSpeed, 4);

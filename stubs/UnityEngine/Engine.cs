@@ -323,6 +323,7 @@ namespace UnityEngine
         {
             if (value == null || value is string || value.GetType().IsValueType) return value;
             if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+            if (value is Delegate d && d.Target is Object target && map.TryGetValue(target, out Object to)) return Delegate.CreateDelegate(d.GetType(), to, d.Method);
             if (depth > 10) return null;
             if (value is Array array)
             {

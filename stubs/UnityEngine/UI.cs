@@ -3,6 +3,7 @@
 // values; events invoke their listeners. Nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -11,17 +12,21 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
 
     // Serializable so that Instantiate gives a copy its own event; the listeners added from code
-    // are not copied, as in Unity.
+    // are not copied, as in Unity. Persistent ones, set as on a prefab in the editor, are copied,
+    // pointing at the copy's own component.
     [Serializable]
     public class UnityEvent
     {
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
+        List<UnityAction> persistent = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
+        internal void AddPersistentListener(UnityAction call) { persistent.Add(call); }
+
         internal void Invoke()
         {
-            foreach (UnityAction call in listeners.ToArray()) call();
+            foreach (UnityAction call in persistent.Concat(listeners).ToArray()) call();
         }
     }
 
