@@ -32,9 +32,9 @@ public class AffectionDisplay : MonoBehaviour
 
     public void DelayedAddAffection(int exp, float delay)
     {
-        // Only one delayed amount is held, so a later call overwrites it. For example, 10 after 1
-        // s then 20 after 0.5 s adds 20 at 0.5 s and 0 at 1 s.
-        delayedExp = exp;
+        // The delayed amounts add up and the first timer to fire adds them all. For example, 10
+        // after 1 s then 20 after 0.5 s adds 30 at 0.5 s and 0 at 1 s.
+        delayedExp += exp;
         Invoke("AddDelayedAffectionExp", delay);
     }
 
@@ -95,10 +95,10 @@ public class AffectionDisplay : MonoBehaviour
             }
             if (girl.affectionExp >= 100)
             {
-                // Both values reset, so a target of 110 climbed from 98 finishes the level-up at 0
-                // exp.
+                // The excess over 100 carries into the next level, so a target of 110 climbed from
+                // 98 goes on to 10.
                 girl.affectionExp = 0;
-                girl.targetAffectionExp = 0;
+                girl.targetAffectionExp = Mathf.Max(0, girl.targetAffectionExp - 100);
                 // At level 5, reaching 100 again makes the level 6, and the RefreshAffectionInfo
                 // call below sets it straight back to 5.
                 girl.affectionLevel ++;

@@ -244,7 +244,7 @@ public class Character : MonoBehaviour
                 _ID.itemInHand.SendMessage("StopTrigger", SendMessageOptions.DontRequireReceiver);
             return;
         }
-        anim.speed = 1;
+        anim.speed = 1 * movementSpeedReduction;
 
         if (isDisplay)
             return;
@@ -1259,7 +1259,7 @@ public class Character : MonoBehaviour
                 {
                     triggerChance = 15;
                 }
-                else if (dist > 100)
+                else
                 {
                     triggerChance = 30;
                 }

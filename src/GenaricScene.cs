@@ -124,7 +124,7 @@ public class GenaricScene : MonoBehaviour
 		//show ui
 		Global.code.uiGenaricPlot.endDatePanel.SetActive(true);
 
-		Global.code.uiGenaricPlot.txtAffectionAdd.text = "+10";
+		Global.code.uiGenaricPlot.txtAffectionAdd.text = "+30";
 		Global.code.uiGenaricPlot.txtCost.text = "$" + Global.code.uiGenaricPlot.curplot.cost;
 		
 		Global.code.uiAgent.affectionDisplay.AddAffection(30);

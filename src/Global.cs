@@ -541,6 +541,10 @@ public class Global : MonoBehaviour
         {
             allstars = ES2.Load<int>(curGameSlot + ".txt?tag=allstars");
         }
+        if (ES2.Exists(curGameSlot + ".txt?tag=curMissionLevel"))
+        {
+            curMissionLevel = ES2.Load<int>(curGameSlot + ".txt?tag=curMissionLevel");
+        }
         if (ES2.Exists(curGameSlot + ".txt?tag=showTutorial"))
         {
             showTutorial = ES2.Load<bool>(curGameSlot + ".txt?tag=showTutorial");

@@ -211,11 +211,11 @@ public class InputControl : MonoBehaviour
         lookY = Input.GetAxisRaw("Mouse Y") + lookInput.y;
 
         // Inversion flips the combined mouse and stick value.
-        if (Global.code.uiSettings.invertX)
+        if ((bool)Global.code && Global.code.uiSettings.invertX)
         {
             lookX *= -1f;
         }
-        if (Global.code.uiSettings.invertY)
+        if ((bool)Global.code && Global.code.uiSettings.invertY)
         {
             lookY *= -1f;
         }

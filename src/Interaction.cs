@@ -81,14 +81,14 @@ public class Interaction : MonoBehaviour
 
 	public void SelectCamera(int index)
 	{
-		curCamIndex = index;
 		// Cameras carrying SeCam are used only when Global.code.extention is set; otherwise a
-		// random camera is tried instead.
+		// random camera is tried instead, and the current one stays until another is chosen.
 		if ((bool)cameras[index].GetComponent<SeCam>() && !Global.code.extention)
 		{
 			SelectRandomCamera();
 			return;
 		}
+		curCamIndex = index;
 		foreach (GameObject obj in cameras)
 		{
 			obj.SetActive(false);

@@ -115,7 +115,7 @@ public class Objective : MonoBehaviour
 
 		if (interactObjects.Length != 0)
 		{
-			totalObjs = interactObjects.Length;
+			totalObjs += interactObjects.Length;
 			foreach (InteractableObject sq in interactObjects)
 			{
 				if (sq.interacted) finishedObjs++;
@@ -223,7 +223,7 @@ public class Objective : MonoBehaviour
 				if (t) t.gameObject.SetActive(true);
 			}
 		}
-		else {
+		else if (description.Length != 0) {
 			Global.code.uiCombat.AddTitle(description[Global.code.uiSettings.language], "Objective Complete");
 		}
 

@@ -82,7 +82,7 @@ public class PlayerControl : MonoBehaviour
     public void AutoCombat()
     {
         autocombat = true;
-        if (Scene.code.redteam.items.Count > 0)
+        if (Scene.code.redteam.items.Count > 0 && Scene.code.enemies.items.Count > 0)
         {
             Global.code.formation1.position = Scene.code.enemies.items[Random.Range(0, Scene.code.enemies.items.Count)].position + new Vector3(Random.Range(-2, 2), 0, Random.Range(-2, 2));
             int index = 0;
@@ -93,7 +93,7 @@ public class PlayerControl : MonoBehaviour
                 index += 1;
             }
         }
-        if (Scene.code.blueteam.items.Count > 0)
+        if (Scene.code.blueteam.items.Count > 0 && Scene.code.enemies.items.Count > 0)
         {
             Global.code.formation1.position = Scene.code.enemies.items[Random.Range(0, Scene.code.enemies.items.Count)].position + new Vector3(Random.Range(-2, 2), 0, Random.Range(-2, 2));
             int index = 0;
@@ -148,8 +148,7 @@ public class PlayerControl : MonoBehaviour
             {
                 interactingObject = null;
             }
-
-            if (usingTime >= usingTargetTime)
+            else if (usingTime >= usingTargetTime)
             {
                 interactingObject.InteractDone();
                 interactingObject = null;
@@ -200,9 +199,9 @@ public class PlayerControl : MonoBehaviour
         }
         if (InputControl.code.smokeGrenadeDown)
         {
-            if (Global.code.playerGirl.GetItemByName("HE Grenade"))
+            if (Global.code.playerGirl.GetItemByName("Smoke Grenade"))
             {
-                if (_ID.itemInHand && _ID.itemInHand.name == "HE Grenade") return;
+                if (_ID.itemInHand && _ID.itemInHand.name == "Smoke Grenade") return;
                 if (_ID.itemInHand)
                 {
                     _ID.previousItemInHand = _ID.itemInHand;
@@ -237,7 +236,7 @@ public class PlayerControl : MonoBehaviour
             testWeaponIndex -= 1;
             if(testWeaponIndex < 0)
             {
-                testWeaponIndex = PlayerWeapons.code.weaponOrder.Length;
+                testWeaponIndex = PlayerWeapons.code.weaponOrder.Length - 1;
             }
         }
         if (Input.GetMouseButtonDown(0) && _ID.itemInHand && _ID.itemInHand.name == "Medkit")
@@ -287,14 +286,14 @@ public class PlayerControl : MonoBehaviour
                         if (hit.collider.GetComponent<DoorInteraction>())
                         {
                             Global.code.formation1.position = hit.collider.transform.position;
-                            Global.code.formation1.forward = transform.forward - hit.collider.transform.position;
+                            Global.code.formation1.forward = hit.collider.transform.position - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
                             targetMarkerBlue = (Transform)Instantiate(RM.code.openDoorMarkerBlue, hit.point, Quaternion.identity);
                         }
                         else
                         {
                             Global.code.formation1.position = hit.point;
-                            Global.code.formation1.forward = transform.forward - hit.point;
+                            Global.code.formation1.forward = hit.point - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
                             targetMarkerBlue = (Transform)Instantiate(RM.code.targetMarkerBlue, hit.point, Quaternion.identity);
                         }
@@ -327,14 +326,14 @@ public class PlayerControl : MonoBehaviour
                         if (hit.collider.GetComponent<DoorInteraction>())
                         {
                             Global.code.formation1.position = hit.collider.transform.position;
-                            Global.code.formation1.forward = transform.forward - hit.collider.transform.position;
+                            Global.code.formation1.forward = hit.collider.transform.position - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
                             targetMarkerRed = (Transform)Instantiate(RM.code.openDoortMarkerRed, hit.point, Quaternion.identity);
                         }
                         else
                         {
                             Global.code.formation1.position = hit.point;
-                            Global.code.formation1.forward = transform.forward - hit.point;
+                            Global.code.formation1.forward = hit.point - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
                             targetMarkerRed = (Transform)Instantiate(RM.code.targetMarkerRed, hit.point, Quaternion.identity);
                         }

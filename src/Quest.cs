@@ -44,7 +44,7 @@ public class Quest : MonoBehaviour
         if (generate)
         {
             int seed = Random.Range(0, 100);
-            if (questType == null)
+            if (string.IsNullOrEmpty(questType))
             {
                 if (seed < 30)
                 {

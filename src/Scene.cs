@@ -238,7 +238,7 @@ public class Scene : MonoBehaviour
     {
         LevelData missionData = Global.code.curmission.GetComponent<LevelData>();
         Transform character = Utility.Instantiate(friendly);
-        Transform spawner = friendlySpawners.items[UnityEngine.Random.Range(0, friendlySpawners.items.Count)];
+        Transform spawner = friendlySpawners.items.Count > 0 ? friendlySpawners.items[UnityEngine.Random.Range(0, friendlySpawners.items.Count)] : null;
 
         character.GetComponent<ID>().isFriendly = true;
 
@@ -246,7 +246,8 @@ public class Scene : MonoBehaviour
         {
             friendlySpawners.RemoveItem(spawner);
         }
-        character.position = spawner.position + new Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), 0, UnityEngine.Random.Range(-0.2f, 0.2f));
+        if (spawner)
+            character.position = spawner.position + new Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), 0, UnityEngine.Random.Range(-0.2f, 0.2f));
 
         Transform gun = missionData.possibleFriendlyWeapons[UnityEngine.Random.Range(0, missionData.possibleFriendlyWeapons.Length)];
         if (gun)
@@ -337,7 +338,7 @@ public class Scene : MonoBehaviour
         {
             seconds -= 1;
         }
-        if(seconds <= 0 && minutes > 0)
+        else if(seconds <= 0 && minutes > 0)
         {
             minutes--;
             seconds = 59;

@@ -113,7 +113,6 @@ public class UICampaign : MonoBehaviour
     public void SelectDifficulty(int difficulty)
     {
         selectedDifficulty = difficulty;
-        Global.code.uiPreparation.Open(selectedMission);
         if(selectedMission.missionType != MissionType.rescue)
             Global.code.uiPreparation.Open(selectedMission);
     }

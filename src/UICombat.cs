@@ -157,6 +157,7 @@ public class UICombat : MonoBehaviour
         title.text = txt;
         title.transform.parent.gameObject.SetActive(true);
         titleTitle.text = strTitle;
+        CancelInvoke("HideTitle");
         Invoke("HideTitle", 4f);
         RM.code.PlayOneShot(RM.code.sndNewObjective);
     }

@@ -240,7 +240,7 @@ public class UIDialog : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.Alpha1)) {
 			Global.code.curInteraction = null;
 			foreach (Interaction interaction in Global.code.curScene.GetComponent <PlotScene> ().interactions) {
-				interaction.gameObject.SetActive (false);
+				if (interaction) interaction.gameObject.SetActive (false);
 			}
 		}
 	}

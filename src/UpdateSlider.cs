@@ -51,7 +51,8 @@ public class UpdateSlider : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // The sliders written below report their changes too; the one the user moved stays CurIndex.
+        int userIndex = CurIndex;
         lovingslider.value = Mathf.Lerp(lovingslider.value, loving, Time.deltaTime);
         sweetslider.value = Mathf.Lerp(sweetslider.value, sweet, Time.deltaTime);
         happyslider.value = Mathf.Lerp(happyslider.value, happy, Time.deltaTime);
@@ -82,7 +83,7 @@ public class UpdateSlider : MonoBehaviour
                 }
                 for (int j = 0; j < SliderList.Count; j++)
                 {
-                    if (j != CurIndex)
+                    if (j != userIndex)
                     {
                         SliderList[j].value -= AVGCom;
                     }
@@ -90,6 +91,7 @@ public class UpdateSlider : MonoBehaviour
                 break;
             }
         }
+        CurIndex = userIndex;
     }
 
     private int GetChangedNum()
@@ -102,7 +104,8 @@ public class UpdateSlider : MonoBehaviour
                 InitNum += 1;
             }
         }
-        return InitNum;
+        // At least one, so that the compensation is never divided by zero or a negative count.
+        return Mathf.Max(InitNum, 1);
     }
 
 }

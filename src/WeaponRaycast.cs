@@ -64,7 +64,11 @@ public class WeaponRaycast : MonoBehaviour
         _Item = this.GetComponent<Item>();
         audioSource = GetComponent<AudioSource>();
         _Weapon = GetComponent<Ballistics.Weapon>();
-        curFiringSound = sndUnsilenced;
+        // A copy of a silenced gun keeps the silenced sound it was made with.
+        if (curFiringSound == null)
+        {
+            curFiringSound = sndUnsilenced;
+        }
     }
 
     public void Start()
@@ -281,7 +285,6 @@ public class WeaponRaycast : MonoBehaviour
             curMag = curMag + ammo;
         }
 
-        curMag = magSize;
         if (magPrefab != null)
         {
             magPrefab.SetActive(true);
@@ -303,7 +306,7 @@ public class WeaponRaycast : MonoBehaviour
             var _muzzle = Instantiate(RM.code.muzzleFlash, locator.position, locator.rotation);
             _muzzle.transform.forward = transform.forward;
 
-            PlayAudioAtPos.PlayClipAt(sndUnsilenced, transform.position, 0.3f, 1, Random.Range(0.8f, 1.2f), 5, 500, 1.02f);
+            PlayAudioAtPos.PlayClipAt(curFiringSound, transform.position, 0.3f, 1, Random.Range(0.8f, 1.2f), 5, 500, 1.02f);
 
             // Without a mounted Character the round is still spent and the flash and sound still
             // play, but no bullet is shot.

@@ -89,5 +89,12 @@ public class AchievementTests
         Assert.Equal("Scout the village", board.txtTitleComplete.text);
         Do("call UIQuest ButtonReport", "wait 1.5");
         Assert.True(board.quests.items[2].GetComponent<Quest>().isCompleted && !board.gameObject.activeSelf);
+
+        // A generated quest whose type the editor saved empty picks one.
+        Quest generated = Make<Quest>("Generated");
+        generated.generate = true;
+        generated.questType = "";
+        Do("wait 0.1");
+        Assert.Contains(generated.questType, new[] { "kill", "deliever", "trainsoldiers", "takeprisoners", "collect" });
     }
 }

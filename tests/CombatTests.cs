@@ -2,19 +2,20 @@
 // orders, and the mission ends in its results; with the rules of winning, losing and reward.
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Play;
 
 public class CombatTests
 {
-    static void StartMission(int icon, int difficulty)
+    static void StartMission(int icon, int difficulty, string wait = "wait 5")
     {
         NewGame();
         // The missions before it are won, so that its contract is open.
         foreach (Transform won in Global.code.missions.items.GetRange(0, icon)) won.GetComponent<Mission>().stars = 1;
         Do("call UICampaign Open",
-            "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", "wait 5");
+            "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", wait);
     }
 
     // A hit as the ballistics stand-in hands it to a unit's body zone.
@@ -57,6 +58,11 @@ public class CombatTests
         Assert.Same(Global.code.playerGirl.pistol, player.itemInHand);
         Do("key Alpha1");
         Assert.Same(Global.code.playerGirl.rifle, player.itemInHand);
+        // Smoke grenades are drawn without an HE grenade.
+        Global.code.playerGirl.equipment2 = RM.code.smokeGrenade;
+        Do("key Alpha6");
+        Assert.Same(RM.code.smokeGrenade, player.itemInHand);
+        Do("key Alpha1");
 
         HitBody(player.transform, 60f, 1f);
         Assert.Equal(40f, player.health);
@@ -79,6 +85,10 @@ public class CombatTests
         Do("key Z");
         Assert.Equal(0f, PlayerControl.code.targetMarkerBlue.position.y, 3);
         Assert.True(PlayerControl.code.targetMarkerBlue.position.z > player.transform.position.z);
+        // The formation faces from the player toward the point.
+        Vector3 toPoint = PlayerControl.code.targetMarkerBlue.position - player.transform.position;
+        toPoint.y = 0f;
+        Assert.True(Vector3.Dot(Global.code.formation1.forward, toPoint.normalized) > 0.99f);
         Assert.Null(anna.goalTarget.parent);
         Do("key C", "wait 0.1");
         Assert.False(PlayerControl.code.targetMarkerBlue);
@@ -92,6 +102,35 @@ public class CombatTests
         Do("wait 5.5");
         Assert.True(Global.code.freecamera.activeSelf);
         Assert.False(PlayerControl.code.deathEffect.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AUnitFiresWithTheChanceOfItsTargetsDistance()
+    {
+        StartMission(0, 1);
+        Character anna = Scene.code.blueteam.items[0].GetComponent<Character>();
+        FieldInfo chance = typeof(Character).GetField("triggerChance", BindingFlags.NonPublic | BindingFlags.Instance);
+        chance.SetValue(anna, 90f);
+        Transform enemy = Scene.code.enemies.items[0];
+        anna.SetTarget(enemy);
+        enemy.position = anna.transform.position + new Vector3(0f, 0f, 80f);
+        anna.CS();
+        // 30 at this range, or 60 on the rare roll of a gun of 30 rounds or more.
+        Assert.Contains((float)chance.GetValue(anna), new[] { 30f, 60f });
+    }
+
+    [Fact]
+    public void AFinalObjectiveWithoutTextStillWinsTheMission()
+    {
+        StartMission(0, 1, "wait 1.1");
+        // Emptied as the map loads, before the objective starts.
+        Objective[] objectives = Object.FindObjectsOfType<Objective>();
+        Assert.Single(objectives);
+        objectives[0].description = new string[0];
+        Do("wait 4");
+        foreach (Transform enemy in Scene.code.enemies.items) HitBody(enemy, 1000f, 1f);
+        Do("wait 3");
+        Assert.True(Scene.code.canWin);
     }
 
     [Fact]

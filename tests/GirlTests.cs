@@ -60,7 +60,7 @@ public class GirlTests
     }
 
     [Fact]
-    public void AffectionLevelsUpAt100AndIsHeldAtFive()
+    public void AffectionLevelsUpAt100CarryingTheExcessAndIsHeldAtFive()
     {
         OpenAnna();
         Girl anna = G("Anna");
@@ -69,7 +69,7 @@ public class GirlTests
         Gl.uiAgent.affectionDisplay.AddAffection(20);
         Do("wait 1");
         Assert.Equal(5, anna.affectionLevel);
-        Assert.Equal(0, anna.affectionExp);
+        Assert.Equal(10, anna.targetAffectionExp);
         Gl.uiAgent.affectionDisplay.AddAffection(100);
         Do("wait 6");
         Assert.Equal(5, anna.affectionLevel);
@@ -112,6 +112,14 @@ public class GirlTests
         Do("call CameraIcon#1 Click");
         Assert.True(scene.interactions[1].cameras[1].activeSelf);
         Assert.False(scene.interactions[1].cameras[0].activeSelf);
+        // Without the extension a SeCam camera is refused, and the current camera stays live and current.
+        scene.interactions[1].cameras[0].AddComponent<SeCam>();
+        for (int i = 0; i < 8; i++)
+        {
+            scene.interactions[1].SelectCamera(0);
+            Assert.Equal(1, scene.interactions[1].curCamIndex);
+            Assert.True(scene.interactions[1].cameras[1].activeSelf);
+        }
         Do("mouse 0", "wait 1.2", "mouse 0", "wait 1.2");
         Assert.True(intro.completed);
         Assert.Equal(7, Gl.mainPanelManager.currentPanelIndex);
@@ -154,5 +162,25 @@ public class GirlTests
         Do("wait 8");
         Assert.True(Gl.uiGenaricPlot.endDatePanel.activeSelf);
         Assert.Equal(30, G("Anna").affectionExp);
+    }
+
+    [Fact]
+    public void EmotionSlidersOverTheirSumGiveWayToTheOneTheUserMoved()
+    {
+        Host.Start(Play.Fresh());
+        UpdateSlider emotions = Utility.Instantiate(RM.code.emotionPrefab).GetComponent<UpdateSlider>();
+        UnityEngine.UI.Slider[] sliders = { emotions.lovingslider, emotions.sweetslider, emotions.happyslider };
+        foreach (UnityEngine.UI.Slider slider in sliders) slider.maxValue = 100f;
+        emotions.SliderList.AddRange(sliders);
+        emotions.MAXValue = 60;
+        Do("wait 0.02");
+        emotions.sweet = 50f;
+        emotions.sweetslider.value = 10f;
+        // The user moves loving; sweet still eases toward its value, which the slider also reports.
+        emotions.loving = 80f;
+        emotions.lovingslider.value = 80f;
+        Do("wait 0.02");
+        Assert.Equal(80f, emotions.lovingslider.value);
+        Assert.Equal(0f, emotions.sweetslider.value);
     }
 }

@@ -30,6 +30,7 @@ public class SaveSlotTests
         string data = Play.Fresh();
         NewGame(data);
         Global.code.money = 1234;
+        Global.code.curMissionLevel = 3;
         Item rifle = Anna.rifle.GetComponent<Item>();
         rifle.condition = 0.4f;
         Item silencer = rifle.mods.GetItemWithName("Silencer").GetComponent<Item>();
@@ -43,6 +44,7 @@ public class SaveSlotTests
         Assert.True(Global.code.uiNewGame.gameSlotIcons[0].continueGame.activeSelf);
         Do("call GameSlotIcon#0 Click", "wait 1");
         Assert.Equal(1234, Global.code.money);
+        Assert.Equal(3, Global.code.curMissionLevel);
         Item loaded = Anna.rifle.GetComponent<Item>();
         Assert.NotSame(rifle, loaded);
         Assert.Equal(0.4f, loaded.condition);

@@ -129,5 +129,12 @@ public class ShopTests
         Assert.Equal(damage * 0.95f, gun.damage, 4);
         Assert.Equal(speed * 0.95f, gun.muzzleSpeed, 4);
         Assert.Equal(noise * 0.3f, gun.firingNoise, 4);
+
+        // In a mission her copy of the gun fires with the silenced sound.
+        Do("call UICampaign Open", "call MissionIcon#0 Click", "call UICampaign SelectDifficulty 1", "call UIPreparation ButtonReady", "wait 5");
+        Transform annaUnit = Scene.code.blueteam.items[0];
+        Assert.Same(Anna, annaUnit.GetComponent<ID>().girl);
+        annaUnit.GetComponent<ID>().tempRifle.GetComponent<WeaponRaycast>().OpenFire();
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip && s.clip.name == "Assault Rifle silenced shot");
     }
 }
