@@ -14,8 +14,7 @@ public class CombatTests
         NewGame();
         // The missions before it are won, so that its contract is open.
         foreach (Transform won in Global.code.missions.items.GetRange(0, icon)) won.GetComponent<Mission>().stars = 1;
-        Do("call UICampaign Open",
-            "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", wait);
+        Ready(icon, difficulty, wait);
     }
 
     // A hit as the ballistics stand-in hands it to a unit's body zone.

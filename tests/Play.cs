@@ -36,6 +36,12 @@ static class Play
         Do("wait 2", "call UINewGame Open", "call GameSlotIcon#0 Click", "wait 1");
     }
 
+    // The mission of that campaign icon, at that difficulty, from the campaign page to Ready.
+    public static void Ready(int icon, int difficulty, string wait = "wait 5")
+    {
+        Do("call UICampaign Open", "call MissionIcon#" + icon + " Click", "call UICampaign SelectDifficulty " + difficulty, "call UIPreparation ButtonReady", wait);
+    }
+
     public static T Make<T>(string name, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);

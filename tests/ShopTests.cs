@@ -131,7 +131,7 @@ public class ShopTests
         Assert.Equal(noise * 0.3f, gun.firingNoise, 4);
 
         // In a mission her copy of the gun fires with the silenced sound.
-        Do("call UICampaign Open", "call MissionIcon#0 Click", "call UICampaign SelectDifficulty 1", "call UIPreparation ButtonReady", "wait 5");
+        Ready(0, 1);
         Transform annaUnit = Scene.code.blueteam.items[0];
         Assert.Same(Anna, annaUnit.GetComponent<ID>().girl);
         annaUnit.GetComponent<ID>().tempRifle.GetComponent<WeaponRaycast>().OpenFire();
