@@ -17,19 +17,19 @@ public static class Utility
     /// </summary>
     public static void BubbleSortClosestDist(Transform[] arr, Transform origin)
     {
-        int num = arr.Length;
-        while (num > 0)
+        int unsorted = arr.Length;
+        while (unsorted > 0)
         {
-            for (int i = 0; i < num - 1; i++)
+            for (int i = 0; i < unsorted - 1; i++)
             {
                 if (Vector3.Distance(arr[i].position, origin.position) > Vector3.Distance(arr[i + 1].position, origin.position))
                 {
-                    Transform transform = arr[i];
+                    Transform swap = arr[i];
                     arr[i] = arr[i + 1];
-                    arr[i + 1] = transform;
+                    arr[i + 1] = swap;
                 }
             }
-            num--;
+            unsorted--;
         }
     }
 
@@ -39,19 +39,19 @@ public static class Utility
     /// </summary>
     public static void BubbleSortHighestPrice(Transform[] arr)
     {
-        int num = arr.Length;
-        while (num > 0)
+        int unsorted = arr.Length;
+        while (unsorted > 0)
         {
-            for (int i = 0; i < num - 1; i++)
+            for (int i = 0; i < unsorted - 1; i++)
             {
                 if (arr[i].GetComponent<Item>().cost < arr[i + 1].GetComponent<Item>().cost)
                 {
-                    Transform transform = arr[i];
+                    Transform swap = arr[i];
                     arr[i] = arr[i + 1];
-                    arr[i + 1] = transform;
+                    arr[i + 1] = swap;
                 }
             }
-            num--;
+            unsorted--;
         }
     }
 
@@ -60,19 +60,19 @@ public static class Utility
     /// </summary>
     public static void BubbleSortLowestPrice(Transform[] arr)
     {
-        int num = arr.Length;
-        while (num > 0)
+        int unsorted = arr.Length;
+        while (unsorted > 0)
         {
-            for (int i = 0; i < num - 1; i++)
+            for (int i = 0; i < unsorted - 1; i++)
             {
                 if (arr[i].GetComponent<Item>().cost > arr[i + 1].GetComponent<Item>().cost)
                 {
-                    Transform transform = arr[i];
+                    Transform swap = arr[i];
                     arr[i] = arr[i + 1];
-                    arr[i + 1] = transform;
+                    arr[i + 1] = swap;
                 }
             }
-            num--;
+            unsorted--;
         }
     }
 
@@ -82,16 +82,16 @@ public static class Utility
     /// </summary>
     public static void SortArray(Transform[] goArray)
     {
-        Transform transform;
+        Transform swap;
         for (int i = 0; i < goArray.Length; i++)
         {
             for (int j = i + 1; j < goArray.Length; j++)
             {
                 if (string.Compare(goArray[i].name, goArray[j].name) > 0)
                 {
-                    transform = goArray[i];
+                    swap = goArray[i];
                     goArray[i] = goArray[j];
-                    goArray[j] = transform;
+                    goArray[j] = swap;
                 }
             }
         }
@@ -104,23 +104,21 @@ public static class Utility
     /// </summary>
     public static void MountClothing(Transform original, Transform target)
     {
-        Transform[] componentsInChildren = target.GetComponentsInChildren<Transform>();
-        SkinnedMeshRenderer[] componentsInChildren2 = original.GetComponentsInChildren<SkinnedMeshRenderer>();
-        SkinnedMeshRenderer[] array = componentsInChildren2;
-        foreach (SkinnedMeshRenderer skinnedMeshRenderer in array)
+        Transform[] targetBones = target.GetComponentsInChildren<Transform>();
+        SkinnedMeshRenderer[] renderers = original.GetComponentsInChildren<SkinnedMeshRenderer>();
+        foreach (SkinnedMeshRenderer skinnedMeshRenderer in renderers)
         {
-            Transform[] array2 = new Transform[skinnedMeshRenderer.bones.Length];
+            Transform[] newBones = new Transform[skinnedMeshRenderer.bones.Length];
             for (int j = 0; j < skinnedMeshRenderer.bones.Length; j++)
             {
-                Transform[] array3 = componentsInChildren;
-                foreach (Transform transform in array3)
+                foreach (Transform bone in targetBones)
                 {
-                    if ((bool)skinnedMeshRenderer.bones[j] && skinnedMeshRenderer.bones[j].name == transform.name)
+                    if (skinnedMeshRenderer.bones[j] && skinnedMeshRenderer.bones[j].name == bone.name)
                     {
-                        array2[j] = transform;
-                        if (transform.name == skinnedMeshRenderer.rootBone.name)
+                        newBones[j] = bone;
+                        if (bone.name == skinnedMeshRenderer.rootBone.name)
                         {
-                            skinnedMeshRenderer.rootBone = transform;
+                            skinnedMeshRenderer.rootBone = bone;
                             break;
                         }
                         break;
@@ -128,12 +126,12 @@ public static class Utility
                 }
             }
             // The remapped array is assigned whole, only after every slot has been filled.
-            skinnedMeshRenderer.bones = array2;
+            skinnedMeshRenderer.bones = newBones;
         }
         // Once the renderers use target's bones, destroys original's direct child named "root";
         // Destroy takes effect at the end of the frame.
         original.SetParent(target);
-        if ((bool)original.Find("root"))
+        if (original.Find("root"))
         {
             UnityEngine.Object.Destroy(original.Find("root").gameObject);
         }
@@ -145,10 +143,10 @@ public static class Utility
     /// </summary>
     public static Transform Instantiate(Transform obj)
     {
-        if ((bool)obj)
+        if (obj)
         {
             string name = obj.name;
-            obj = (Transform)UnityEngine.Object.Instantiate(obj, Vector3.zero, Quaternion.identity);
+            obj = UnityEngine.Object.Instantiate(obj, Vector3.zero, Quaternion.identity);
             obj.name = name;
             obj.tag = "Insta";
             return obj;
@@ -178,10 +176,10 @@ public static class Utility
         {
             return false;
         }
-        Vector3 normalized = (target.position - origin.position).normalized;
+        Vector3 direction = (target.position - origin.position).normalized;
         Vector3 forward = origin.forward;
-        float num = Vector3.Angle(normalized, forward);
-        if ((double)num < (double)_angle)
+        float angle = Vector3.Angle(direction, forward);
+        if (angle < _angle)
         {
             return true;
         }
@@ -191,12 +189,11 @@ public static class Utility
     public static Transform GetNearestVisibleTargets(Transform[] objects, Transform origin, int maxAngle)
     {
         List<Transform> list = new List<Transform>();
-        Transform[] array = objects;
-        foreach (Transform transform in array)
+        foreach (Transform candidate in objects)
         {
-            if ((bool)transform && transform.tag != "D" && IsVisible(origin, transform, maxAngle))
+            if (candidate && candidate.tag != "D" && IsVisible(origin, candidate, maxAngle))
             {
-                list.Add(transform);
+                list.Add(candidate);
             }
         }
         if (list.Count > 0)
@@ -208,54 +205,54 @@ public static class Utility
 
     public static bool IsVisible(Transform origin, Transform target, int maxAngle)
     {
-        int num = 512;
-        int num2 = 2048;
-        int num3 = 4;
-        int num4 = 65536;
-        int num5 = 131072;
-        int num6 = 1048576;
+        int layerMask = 512;
+        int layer11 = 2048;
+        int layer2 = 4;
+        int layer16 = 65536;
+        int layer17 = 131072;
+        int layer20 = 1048576;
         // Each value is a single bit; OR-ing and inverting them gives a mask under which the
         // linecast hits every layer except those six.
-        num = ~(num | num2 | num3 | num4 | num5 | num6);
-        ID component = target.GetComponent<ID>();
-        Vector3 position = component.eye.position;
-        Vector3 position2 = origin.GetComponent<ID>().eye.position;
-        float num7 = Vector3.Distance(position, position2);
-        if (num7 < 500f)
+        layerMask = ~(layerMask | layer11 | layer2 | layer16 | layer17 | layer20);
+        ID targetId = target.GetComponent<ID>();
+        Vector3 targetEye = targetId.eye.position;
+        Vector3 originEye = origin.GetComponent<ID>().eye.position;
+        float distance = Vector3.Distance(targetEye, originEye);
+        if (distance < 500f)
         {
             // Linecast returns true on any hit, so this branch runs only when the line between the
             // two eyes is clear.
-            if (!Physics.Linecast(position2, position, out var hitInfo, num))
+            if (!Physics.Linecast(originEye, targetEye, out var hitInfo, layerMask))
             {
                 // Off-axis penalty taken from body positions, not eye positions: 90 degrees off
                 // the eye's forward adds 18.
-                float num8 = Vector3.Angle(origin.GetComponent<ID>().eye.forward, target.position - origin.position) * 0.2f;
-                int num9 = 0;
-                if ((bool)origin.GetComponent<ID>())
+                float anglePenalty = Vector3.Angle(origin.GetComponent<ID>().eye.forward, target.position - origin.position) * 0.2f;
+                int bonus = 0;
+                if (origin.GetComponent<ID>())
                 {
-                    num9 = origin.GetComponent<ID>().girl.awarenessGrade;
+                    bonus = origin.GetComponent<ID>().girl.awarenessGrade;
                 }
-                num9 += Scene.code.sightBonus;
+                bonus += Scene.code.sightBonus;
                 // Lower is easier to see; the score must come in under 60 plus awarenessGrade plus
                 // sightBonus. Example: distance 40, angle 30 (penalty 6) and camouflage 10 give
                 // 56, so the target is seen with no bonus. At distance 8 the score is halved:
                 // (8+6+10)*0.5 = 12.
-                float num10 = num7 + num8 + component.camouflage;
-                if (num7 < 10f)
+                float score = distance + anglePenalty + targetId.camouflage;
+                if (distance < 10f)
                 {
-                    num10 *= 0.5f;
+                    score *= 0.5f;
                 }
-                if ((double)num10 < 60.0 + (double)num9)
+                if ((double)score < 60.0 + (double)bonus)
                 {
                     // Scene-view debug lines last one second: blue means seen, yellow means clear
                     // but scored too high, red means blocked at the hit point.
-                    Debug.DrawLine(position2, position, Color.blue, 1f);
+                    Debug.DrawLine(originEye, targetEye, Color.blue, 1f);
                     return true;
                 }
-                Debug.DrawLine(position2, position, Color.yellow, 1f);
+                Debug.DrawLine(originEye, targetEye, Color.yellow, 1f);
                 return false;
             }
-            Debug.DrawLine(position2, hitInfo.point, Color.red, 1f);
+            Debug.DrawLine(originEye, hitInfo.point, Color.red, 1f);
             return false;
         }
         return false;
@@ -267,17 +264,17 @@ public static class Utility
     /// </summary>
     public static Transform GetNearestObject(List<Transform> _object, Transform origin)
     {
-        float num = float.PositiveInfinity;
+        float nearestDistance = float.PositiveInfinity;
         Transform result = null;
         foreach (Transform item in _object)
         {
-            if ((bool)item && item.tag != "D")
+            if (item && item.tag != "D")
             {
-                float num2 = Vector3.Distance(item.position, origin.position);
-                if (num2 < num && item != origin)
+                float distance = Vector3.Distance(item.position, origin.position);
+                if (distance < nearestDistance && item != origin)
                 {
                     result = item;
-                    num = num2;
+                    nearestDistance = distance;
                 }
             }
         }
@@ -294,15 +291,15 @@ public static class Utility
     /// </summary>
     public static Transform GetFarestObject(List<Transform> _object, Transform origin)
     {
-        float num = 0f;
+        float farthestDistance = 0f;
         Transform result = null;
         foreach (Transform item in _object)
         {
-            float num2 = Vector3.Distance(item.position, origin.position);
-            if (num2 > num && item != origin)
+            float distance = Vector3.Distance(item.position, origin.position);
+            if (distance > farthestDistance && item != origin)
             {
                 result = item;
-                num = num2;
+                farthestDistance = distance;
             }
         }
         if (result != null)
