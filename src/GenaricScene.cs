@@ -93,7 +93,7 @@ public class GenaricScene : MonoBehaviour
 		}
 
 		timer++;
-		Global.code.uiGenaricPlot.progressBar.fillAmount = (float)(curStep*1f) / (float)actions.Length * 1f;
+		Global.code.uiGenaricPlot.progressBar.fillAmount = (curStep*1f) / actions.Length * 1f;
 
 		if(timer >= nextActionStepCD)
 		{

@@ -191,7 +191,7 @@ public class Objective : MonoBehaviour
 			{
 				if (inter)
 				{
-					if (inter.tag == "D") failed = true; ;
+					if (inter.tag == "D") failed = true;
 				}
 			}
 		}
