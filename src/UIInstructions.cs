@@ -31,9 +31,9 @@ public class UIInstructions : MonoBehaviour
 
 	public void ResetInstructions ()
 	{
-		foreach (Transform child2 in holder) {
-			if (child2 != null) {
-				Destroy (child2.gameObject);
+		foreach (Transform child in holder) {
+			if (child != null) {
+				Destroy (child.gameObject);
 			}
 		}
 	}
