@@ -9,9 +9,9 @@ public class CameraIcon : MonoBehaviour
     public Text txtnumber;
     public int number;
 
-    public void Initiate(int num)
+    public void Initiate(int _number)
     {
-        number = num;
+        number = _number;
         txtnumber.text = number.ToString();
     }
 
