@@ -26,8 +26,7 @@ public class PlotScene : MonoBehaviour
 	{
 		interactions = GetComponentsInChildren<Interaction>(true);
 		plotSteps = GetComponentsInChildren<PlotStep>(true);
-		PlotStep[] array = plotSteps;
-		foreach (PlotStep plotStep in array)
+		foreach (PlotStep plotStep in plotSteps)
 		{
 			// Requires a character named girlName in Global.code.allCharacters that has a Girl
 			// component.
@@ -44,8 +43,7 @@ public class PlotScene : MonoBehaviour
 		{
 			return;
 		}
-		Interaction[] array = interactions;
-		foreach (Interaction interaction in array)
+		foreach (Interaction interaction in interactions)
 		{
 			interaction.gameObject.SetActive(false);
 		}
@@ -55,10 +53,9 @@ public class PlotScene : MonoBehaviour
 
 	public void Initeract(Interaction interaction)
 	{
-		Interaction[] array = interactions;
-		foreach (Interaction interaction2 in array)
+		foreach (Interaction each in interactions)
 		{
-			interaction2.gameObject.SetActive(false);
+			each.gameObject.SetActive(false);
 		}
 		interaction.gameObject.SetActive(true);
 		// Always opens camera 0 without randomizing.
@@ -67,7 +64,7 @@ public class PlotScene : MonoBehaviour
 
 	public void Start()
 	{
-		if ((bool)music)
+		if (music)
 		{
 			MusicPlayer.code.PlayMusic(music, true, 1f);
 		}
@@ -77,7 +74,7 @@ public class PlotScene : MonoBehaviour
 		{
 			for (int i = 0; i < reflectionProbes.Length; i++)
 			{
-				if ((bool)reflectionProbes[i])
+				if (reflectionProbes[i])
 				{
 					reflectionProbes[i].gameObject.SetActive(false);
 				}
@@ -90,7 +87,7 @@ public class PlotScene : MonoBehaviour
 	{
 		for (int i = 0; i < reflectionProbes.Length; i++)
 		{
-			if ((bool)reflectionProbes[i])
+			if (reflectionProbes[i])
 			{
 				reflectionProbes[i].gameObject.SetActive(true);
 			}
