@@ -41,7 +41,7 @@ public class GameConstants
     /// </summary>
     public static float RaycastHitGetY(float posX, float posZ)
     {
-        RaycastHit hit; ;
+        RaycastHit hit;
         if (Physics.Raycast(new Vector3(posX, 500, posZ), new Vector3(0, -90, 0), out hit))
         {
             return hit.point.y;
