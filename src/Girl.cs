@@ -222,52 +222,52 @@ public class Girl : MonoBehaviour
 	/// </summary>
 	private void InitiateEquipment()
 	{
-		if ((bool)rifle)
+		if (rifle)
 		{
 			rifle = Utility.Instantiate(rifle);
 			rifle.SetParent(base.transform);
 		}
-		if ((bool)pistol)
+		if (pistol)
 		{
 			pistol = Utility.Instantiate(pistol);
 			pistol.SetParent(base.transform);
 		}
-		if ((bool)armor)
+		if (armor)
 		{
 			armor = Utility.Instantiate(armor);
 			armor.SetParent(base.transform);
 		}
-		if ((bool)helmet)
+		if (helmet)
 		{
 			helmet = Utility.Instantiate(helmet);
 			helmet.SetParent(base.transform);
 		}
-		if ((bool)equipment1)
+		if (equipment1)
 		{
 			equipment1 = Utility.Instantiate(equipment1);
 			equipment1.SetParent(base.transform);
 		}
-		if ((bool)equipment2)
+		if (equipment2)
 		{
 			equipment2 = Utility.Instantiate(equipment2);
 			equipment2.SetParent(base.transform);
 		}
-		if ((bool)equipment3)
+		if (equipment3)
 		{
 			equipment3 = Utility.Instantiate(equipment3);
 			equipment3.SetParent(base.transform);
 		}
-		if ((bool)equipment4)
+		if (equipment4)
 		{
 			equipment4 = Utility.Instantiate(equipment4);
 			equipment4.SetParent(base.transform);
 		}
-		if ((bool)equipment5)
+		if (equipment5)
 		{
 			equipment5 = Utility.Instantiate(equipment5);
 			equipment5.SetParent(base.transform);
 		}
-		if ((bool)equipment6)
+		if (equipment6)
 		{
 			equipment6 = Utility.Instantiate(equipment6);
 			equipment6.SetParent(base.transform);
@@ -281,27 +281,27 @@ public class Girl : MonoBehaviour
 	public void ConsumeItemByName(string itemname)
 	{
 		print(itemname);
-		if ((bool)equipment1 && equipment1.name == itemname)
+		if (equipment1 && equipment1.name == itemname)
 		{
 			Object.Destroy(equipment1.gameObject);
 		}
-		else if ((bool)equipment2 && equipment2.name == itemname)
+		else if (equipment2 && equipment2.name == itemname)
 		{
 			Object.Destroy(equipment2.gameObject);
 		}
-		else if ((bool)equipment3 && equipment3.name == itemname)
+		else if (equipment3 && equipment3.name == itemname)
 		{
 			Object.Destroy(equipment3.gameObject);
 		}
-		else if ((bool)equipment4 && equipment4.name == itemname)
+		else if (equipment4 && equipment4.name == itemname)
 		{
 			Object.Destroy(equipment4.gameObject);
 		}
-		else if ((bool)equipment5 && equipment5.name == itemname)
+		else if (equipment5 && equipment5.name == itemname)
 		{
 			Object.Destroy(equipment5.gameObject);
 		}
-		else if ((bool)equipment6 && equipment6.name == itemname)
+		else if (equipment6 && equipment6.name == itemname)
 		{
 			Object.Destroy(equipment6.gameObject);
 		}
@@ -312,27 +312,27 @@ public class Girl : MonoBehaviour
 	/// </summary>
 	public Transform GetItemByName(string itemname)
 	{
-		if ((bool)equipment1 && equipment1.name == itemname)
+		if (equipment1 && equipment1.name == itemname)
 		{
 			return equipment1;
 		}
-		if ((bool)equipment2 && equipment2.name == itemname)
+		if (equipment2 && equipment2.name == itemname)
 		{
 			return equipment2;
 		}
-		if ((bool)equipment3 && equipment3.name == itemname)
+		if (equipment3 && equipment3.name == itemname)
 		{
 			return equipment3;
 		}
-		if ((bool)equipment4 && equipment4.name == itemname)
+		if (equipment4 && equipment4.name == itemname)
 		{
 			return equipment4;
 		}
-		if ((bool)equipment5 && equipment5.name == itemname)
+		if (equipment5 && equipment5.name == itemname)
 		{
 			return equipment5;
 		}
-		if ((bool)equipment6 && equipment6.name == itemname)
+		if (equipment6 && equipment6.name == itemname)
 		{
 			return equipment6;
 		}
@@ -344,32 +344,32 @@ public class Girl : MonoBehaviour
 	/// </summary>
 	public int GetItemAmountByName(string itemname)
 	{
-		int num = 0;
-		if ((bool)equipment1 && equipment1.name == itemname)
+		int amount = 0;
+		if (equipment1 && equipment1.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		if ((bool)equipment2 && equipment2.name == itemname)
+		if (equipment2 && equipment2.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		if ((bool)equipment3 && equipment3.name == itemname)
+		if (equipment3 && equipment3.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		if ((bool)equipment4 && equipment4.name == itemname)
+		if (equipment4 && equipment4.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		if ((bool)equipment5 && equipment5.name == itemname)
+		if (equipment5 && equipment5.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		if ((bool)equipment6 && equipment6.name == itemname)
+		if (equipment6 && equipment6.name == itemname)
 		{
-			num++;
+			amount++;
 		}
-		return num;
+		return amount;
 	}
 
 	/// <summary>
@@ -421,7 +421,7 @@ public class Girl : MonoBehaviour
 	/// </summary>
 	public void PlayConfirmationRadio()
 	{
-		if ((bool)GetComponent<Character>())
+		if (GetComponent<Character>())
 		{
 			return;
 		}
@@ -431,7 +431,7 @@ public class Girl : MonoBehaviour
 
 	public void PlayIdleRadio()
 	{
-		if ((bool)GetComponent<Character>())
+		if (GetComponent<Character>())
 		{
 			return;
 		}
@@ -441,7 +441,7 @@ public class Girl : MonoBehaviour
 
 	public void PlayTargetDownRadio()
 	{
-		if ((bool)GetComponent<Character>())
+		if (GetComponent<Character>())
 		{
 			return;
 		}
@@ -505,11 +505,11 @@ public class Girl : MonoBehaviour
 		// position.
 		if (!radio)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.SetParent(base.transform);
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.AddComponent<AudioSource>();
-			radio = gameObject.GetComponent<AudioSource>();
+			GameObject radioObject = new GameObject();
+			radioObject.transform.SetParent(base.transform);
+			radioObject.transform.localPosition = Vector3.zero;
+			radioObject.AddComponent<AudioSource>();
+			radio = radioObject.GetComponent<AudioSource>();
 			radio.spatialBlend = 0f;
 			radio.bypassReverbZones = true;
 		}
