@@ -211,17 +211,17 @@ public class InputControl : MonoBehaviour
         lookY = Input.GetAxisRaw("Mouse Y") + lookInput.y;
 
         // Inversion flips the combined mouse and stick value.
-        if ((bool)Global.code && Global.code.uiSettings.invertX)
+        if (Global.code && Global.code.uiSettings.invertX)
         {
             lookX *= -1f;
         }
-        if ((bool)Global.code && Global.code.uiSettings.invertY)
+        if (Global.code && Global.code.uiSettings.invertY)
         {
             lookY *= -1f;
         }
         // Keys are polled only while control is allowed and no GUI is open; otherwise the
         // direction holds are cleared, so the next frame's button axes are also 0.
-        if (!cantControl && (bool)Global.code && !Global.code.onGUI)
+        if (!cantControl && Global.code && !Global.code.onGUI)
         {
             leftHold = Input.GetKey(keyactions[9].keycode);
             rightHold = Input.GetKey(keyactions[10].keycode);

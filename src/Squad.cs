@@ -31,7 +31,7 @@ public class Squad : MonoBehaviour
 
 	IEnumerator GenerateUnit (int i)
 	{
-		yield return new WaitForSeconds(0.1f + 0.15f * (float)i);
+		yield return new WaitForSeconds(0.1f + 0.15f * i);
 		Transform obj = Utility.Instantiate(units[i]);
 		obj.GetComponent<ID>().isFriendly = isFriendly;
 		generatedUnits.AddItem(obj);
