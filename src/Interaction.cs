@@ -24,32 +24,32 @@ public class Interaction : MonoBehaviour
 	public void Interact(bool randomcamera, int cameraIndex, Girl girl)
 	{
 		Global.code.curInteraction = this;
-		if ((bool)girl)
+		if (girl)
 		{
-			if ((bool)Global.code.uiGenaricPlot.girlModel)
+			if (Global.code.uiGenaricPlot.girlModel)
 			{
 				Object.Destroy(Global.code.uiGenaricPlot.girlModel.gameObject);
 			}
-			Transform transform = Utility.Instantiate(Global.code.uiGenaricPlot.girlPrefab);
-			Global.code.uiGenaricPlot.girlModel = transform;
+			Transform model = Utility.Instantiate(Global.code.uiGenaricPlot.girlPrefab);
+			Global.code.uiGenaricPlot.girlModel = model;
 			// Removing Character, ID and NavMeshAgent leaves a model driven only by the animator
 			// controller set below.
-			Object.Destroy(transform.GetComponent<Character>());
-			Object.Destroy(transform.GetComponent<ID>());
-			Object.Destroy(transform.GetComponent<UnityEngine.AI.NavMeshAgent>());
-			transform.SetParent(loc);
-			transform.position = loc.position;
-			transform.rotation = loc.rotation;
-			transform.GetComponent<Animator>().runtimeAnimatorController = controller;
-			Transform transform2 = RM.code.emotionPrefab;
-			transform2 = Utility.Instantiate(transform2);
-			transform2.SetParent(transform);
+			Object.Destroy(model.GetComponent<Character>());
+			Object.Destroy(model.GetComponent<ID>());
+			Object.Destroy(model.GetComponent<UnityEngine.AI.NavMeshAgent>());
+			model.SetParent(loc);
+			model.position = loc.position;
+			model.rotation = loc.rotation;
+			model.GetComponent<Animator>().runtimeAnimatorController = controller;
+			Transform emotion = RM.code.emotionPrefab;
+			emotion = Utility.Instantiate(emotion);
+			emotion.SetParent(model);
 			// The affection slider starts at 0-99, but in 40 of 100 cases it is rerolled to 0-69,
 			// so low values come up more often.
-			transform2.GetComponent<UpdateSlider>().loving = Random.Range(0, 100);
+			emotion.GetComponent<UpdateSlider>().loving = Random.Range(0, 100);
 			if (Random.Range(0, 100) < 40)
 			{
-				transform2.GetComponent<UpdateSlider>().loving = Random.Range(0, 70);
+				emotion.GetComponent<UpdateSlider>().loving = Random.Range(0, 70);
 			}
 		}
 		// A random camera takes precedence over cameraIndex, and an index of -1 falls back to
@@ -72,10 +72,10 @@ public class Interaction : MonoBehaviour
 	public void SelectRandomCamera()
 	{
 		// If the roll repeats the current index, nothing changes.
-		int num = Random.Range(0, cameras.Length);
-		if (num != curCamIndex)
+		int randomIndex = Random.Range(0, cameras.Length);
+		if (randomIndex != curCamIndex)
 		{
-			SelectCamera(num);
+			SelectCamera(randomIndex);
 		}
 	}
 
@@ -83,21 +83,21 @@ public class Interaction : MonoBehaviour
 	{
 		// Cameras carrying SeCam are used only when Global.code.extention is set; otherwise a
 		// random camera is tried instead, and the current one stays until another is chosen.
-		if ((bool)cameras[index].GetComponent<SeCam>() && !Global.code.extention)
+		if (cameras[index].GetComponent<SeCam>() && !Global.code.extention)
 		{
 			SelectRandomCamera();
 			return;
 		}
 		curCamIndex = index;
-		foreach (GameObject obj in cameras)
+		foreach (GameObject cam in cameras)
 		{
-			obj.SetActive(false);
+			cam.SetActive(false);
 		}
 		cameras[curCamIndex].SetActive(true);
-		LookTargetController[] array = Object.FindObjectsOfType<LookTargetController>();
-		if (array.Length != 0)
+		LookTargetController[] lookTargets = Object.FindObjectsOfType<LookTargetController>();
+		if (lookTargets.Length != 0)
 		{
-			foreach (LookTargetController lookTargetController in array)
+			foreach (LookTargetController lookTargetController in lookTargets)
 			{
 				// Look targets aim at the camera's first child when it has one, and otherwise at
 				// the camera itself.

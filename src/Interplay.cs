@@ -100,10 +100,9 @@ public class Interplay : MonoBehaviour
 		}
 		if (nextInterplays.Length != 0)
 		{
-			Interplay[] array = nextInterplays;
-			foreach (Interplay obj in array)
+			foreach (Interplay next in nextInterplays)
 			{
-				obj.completed = false;
+				next.completed = false;
 			}
 		}
 	}
