@@ -288,14 +288,14 @@ public class PlayerControl : MonoBehaviour
                             Global.code.formation1.position = hit.collider.transform.position;
                             Global.code.formation1.forward = hit.collider.transform.position - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
-                            targetMarkerBlue = (Transform)Instantiate(RM.code.openDoorMarkerBlue, hit.point, Quaternion.identity);
+                            targetMarkerBlue = Instantiate(RM.code.openDoorMarkerBlue, hit.point, Quaternion.identity);
                         }
                         else
                         {
                             Global.code.formation1.position = hit.point;
                             Global.code.formation1.forward = hit.point - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
-                            targetMarkerBlue = (Transform)Instantiate(RM.code.targetMarkerBlue, hit.point, Quaternion.identity);
+                            targetMarkerBlue = Instantiate(RM.code.targetMarkerBlue, hit.point, Quaternion.identity);
                         }
 
                         int index = 0;
@@ -328,14 +328,14 @@ public class PlayerControl : MonoBehaviour
                             Global.code.formation1.position = hit.collider.transform.position;
                             Global.code.formation1.forward = hit.collider.transform.position - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
-                            targetMarkerRed = (Transform)Instantiate(RM.code.openDoortMarkerRed, hit.point, Quaternion.identity);
+                            targetMarkerRed = Instantiate(RM.code.openDoortMarkerRed, hit.point, Quaternion.identity);
                         }
                         else
                         {
                             Global.code.formation1.position = hit.point;
                             Global.code.formation1.forward = hit.point - transform.position;
                             Global.code.formation1.eulerAngles = new Vector3(0f, Global.code.formation1.eulerAngles.y, 0f);
-                            targetMarkerRed = (Transform)Instantiate(RM.code.targetMarkerRed, hit.point, Quaternion.identity);
+                            targetMarkerRed = Instantiate(RM.code.targetMarkerRed, hit.point, Quaternion.identity);
                         }
 
                         int index = 0;
@@ -448,10 +448,10 @@ public class PlayerControl : MonoBehaviour
             {
                 UpdateKeys();
                 UpdateInteractions();
-                Quaternion eulerAngles = transform.rotation;
-                eulerAngles.x = 0f;
-                eulerAngles.z = 0f;
-                this.transform.rotation = eulerAngles;
+                Quaternion rotation = transform.rotation;
+                rotation.x = 0f;
+                rotation.z = 0f;
+                this.transform.rotation = rotation;
             }
             else
             {
