@@ -73,13 +73,13 @@ public class AgentSelectionIcon : MonoBehaviour
         }
         if (curgirlindex != -1)
         {
-            bool b = true;
+            bool selectable = true;
             if (!Global.code.girls.items[curgirlindex].GetComponent<Girl>().unlocked)
-                b = false;
+                selectable = false;
             // Girls already in the squad are skipped, so no girl is assigned twice.
             if (Global.code.combatagents.CheckItem(Global.code.girls.items[curgirlindex]))
-                b = false;
-            if (b)
+                selectable = false;
+            if (selectable)
             {
                 if (Global.code.girls.items[curgirlindex])
                 {
@@ -114,13 +114,13 @@ public class AgentSelectionIcon : MonoBehaviour
         }
         if (curgirlindex != -1)
         {
-            bool b = true;
+            bool selectable = true;
             if (!Global.code.girls.items[curgirlindex].GetComponent<Girl>().unlocked)
-                b = false;
+                selectable = false;
             if (Global.code.combatagents.CheckItem(Global.code.girls.items[curgirlindex]))
-                b = false;
+                selectable = false;
 
-            if (b)
+            if (selectable)
             {
                 if (Global.code.girls.items[curgirlindex])
                 {

@@ -32,16 +32,16 @@ public class SkillButton : MonoBehaviour
 
     public void SetPointBars(int points)
     {
-        foreach(Transform a in pointBars)
+        foreach(Transform bar in pointBars)
         {
-            if(a != null)
+            if(bar != null)
             {
                 // All bars are reset to translucent grey first, so lowering the count dims bars
                 // lit by an earlier call.
-                a.GetComponent<Image>().color = Color.grey;
-                Color c = a.GetComponent<Image>().color;
+                bar.GetComponent<Image>().color = Color.grey;
+                Color c = bar.GetComponent<Image>().color;
                 c.a = 0.7f;
-                a.GetComponent<Image>().color = c;
+                bar.GetComponent<Image>().color = c;
             }
         }
         // points must not exceed pointBars.Length. With 5 bars and 2 points, bars 0 and 1 turn

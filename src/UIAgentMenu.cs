@@ -22,10 +22,10 @@ public class UIAgentMenu : MonoBehaviour {
 
         foreach (Transform girl in Global.code.girls.items)
         {
-            Transform i = Instantiate(selectionIconPrefab);
-            i.GetComponent<SelectionIcon>().Initiate(girl.GetComponent<Girl>());
-            i.SetParent(selectionIconGroup);
-            i.localScale = Vector3.one;
+            Transform icon = Instantiate(selectionIconPrefab);
+            icon.GetComponent<SelectionIcon>().Initiate(girl.GetComponent<Girl>());
+            icon.SetParent(selectionIconGroup);
+            icon.localScale = Vector3.one;
         }
         Resources.UnloadUnusedAssets();
         System.GC.Collect();
