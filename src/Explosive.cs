@@ -52,10 +52,10 @@ public class Explosive : MonoBehaviour
 		}
 		if (explotionFx != null)
 		{
-			Transform transform = Object.Instantiate(explotionFx, base.transform.position, Quaternion.identity);
-			Vector3 position = transform.position;
+			Transform explosion = Object.Instantiate(explotionFx, base.transform.position, Quaternion.identity);
+			Vector3 position = explosion.position;
 			position.y += 1f;
-			transform.position = position;
+			explosion.position = position;
 		}
 		PlayAudioAtPos.PlayClipAt(sfxClose, base.transform.position, 1f, 1f, pitch, 1000f, 2000f, 1f);
 		int layerMask = 512;
@@ -69,47 +69,47 @@ public class Explosive : MonoBehaviour
 		layerMask = ~(layerMask | layerMask2 | layerMask3 | layerMask4 | layerMask5 | layerMask6);
 		foreach (Transform item in Scene.code.allCharacters.items)
 		{
-			float num = Vector3.Distance(base.transform.position, item.position);
-			float num2 = damage;
-			if (!(num < radius))
+			float distance = Vector3.Distance(base.transform.position, item.position);
+			float hitDamage = damage;
+			if (!(distance < radius))
 			{
 				continue;
 			}
 			// Damage falls linearly to zero at the edge: damage 100, radius 55 and distance 11
 			// give 100 * 44 / 55 = 80.
-			num2 *= (radius - num) / radius;
+			hitDamage *= (radius - distance) / radius;
 			// Anything hit between the blast and the character's eye halves the damage, so 80
 			// becomes 40.
 			if (Physics.Linecast(base.transform.position, item.GetComponent<ID>().eye.position, out var _, layerMask))
 			{
-				num2 *= 0.5f;
+				hitDamage *= 0.5f;
 			}
-			if (num2 > 0f)
+			if (hitDamage > 0f)
 			{
 				// A random 0.5-1.5 factor follows, with a 10 in 100 chance to double; every hit
 				// lands on the torso, and 20 in 100 also hit the head with the same amount.
-				num2 *= Random.Range(0.5f, 1.5f);
+				hitDamage *= Random.Range(0.5f, 1.5f);
 				if (Random.Range(0, 100) < 10)
 				{
-					num2 *= 2f;
+					hitDamage *= 2f;
 				}
-				item.GetComponent<ID>().HitTorso(owner, num2, 0.5f);
+				item.GetComponent<ID>().HitTorso(owner, hitDamage, 0.5f);
 				if (Random.Range(0, 100) < 20)
 				{
-					item.GetComponent<ID>().HitHead(owner, num2, 0.5f);
+					item.GetComponent<ID>().HitHead(owner, hitDamage, 0.5f);
 				}
 			}
 			// Stun applies to every character inside the radius, whether or not damage was dealt.
-			if (stunLength > 0f && num < radius)
+			if (stunLength > 0f && distance < radius)
 			{
 				item.GetComponent<ID>().Stun(stunLength);
 			}
 		}
-		float num3 = Vector3.Distance(PlayerControl.code.transform.position, base.transform.position);
-		float amount = 30f - num3;
+		float playerDistance = Vector3.Distance(PlayerControl.code.transform.position, base.transform.position);
+		float amount = 30f - playerDistance;
 		// Applies only within 20 units of the player, with amount (30 - distance) * 15; 10 units
 		// away gives 300, and the range runs from 150 at the edge to 450 at the centre.
-		if (num3 < 20f)
+		if (playerDistance < 20f)
 		{
 			amount *= 15f;
 			RPGCamera.code.HitScreenEffect(amount);
