@@ -21,12 +21,12 @@ public class BuyWeaponButton : MonoBehaviour
     {
         item = _item;
         // The item must carry an Item component, or the lines below fail.
-        Item item1 = item.GetComponent<Item>();
-        WeaponRaycast weapon1 = item.GetComponent<WeaponRaycast>();
+        Item itemData = item.GetComponent<Item>();
+        WeaponRaycast weaponRaycast = item.GetComponent<WeaponRaycast>();
 
-        icon.texture = item1.icon;
-        txtname.text = item1.name;
-        txtcost.text = item1.cost.ToString();
+        icon.texture = itemData.icon;
+        txtname.text = itemData.name;
+        txtcost.text = itemData.cost.ToString();
     }
 
     public void Buy()

@@ -19,7 +19,7 @@ public class MyDecal : MonoBehaviour
         }
         if (!norotation)
         { 
-            transform.localEulerAngles = new Vector3(-180f, 0f, (float)Random.Range(0, 360));
+            transform.localEulerAngles = new Vector3(-180f, 0f, Random.Range(0, 360));
         }
     }
 }

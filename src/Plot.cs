@@ -51,7 +51,7 @@ public class Plot : MonoBehaviour
 
 	private void CS()
 	{
-		if ((bool)girl)
+		if (girl)
 		{
 			// Unlocked only when the girl is unlocked and her affectionLevel is at least
 			// affectionRequirement; for example, level 3 against a requirement of 3 unlocks. With

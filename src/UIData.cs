@@ -60,9 +60,9 @@ public class UIData : MonoBehaviour
 			factionPower.text = "";
 			factionEnemies.text = "";
 			
-			foreach (Transform child2 in factionButtonGroup) {
-				if (child2 != null) {
-					Destroy (child2.gameObject);
+			foreach (Transform button in factionButtonGroup) {
+				if (button != null) {
+					Destroy (button.gameObject);
 				}
 			}
 		}
