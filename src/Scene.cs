@@ -227,10 +227,10 @@ public class Scene : MonoBehaviour
         LevelData missionData = Global.code.curmission.GetComponent<LevelData>();
         for (int i = 0; i < missionData.friendlyNumber; i++)
         {
-            Transform enemy = missionData.possibleFriendlies[UnityEngine.Random.Range(0, missionData.possibleFriendlies.Length)];
-            if (enemy)
+            Transform friendly = missionData.possibleFriendlies[UnityEngine.Random.Range(0, missionData.possibleFriendlies.Length)];
+            if (friendly)
             {
-                GenerateFriendly(enemy);
+                GenerateFriendly(friendly);
             }
         }
     }
@@ -268,10 +268,10 @@ public class Scene : MonoBehaviour
         LevelData missionData = Global.code.curmission.GetComponent<LevelData>();
         for (int i = 0; i < missionData.civilianNumber; i++)
         {
-            Transform enemy = missionData.possibleCivilians[UnityEngine.Random.Range(0, missionData.possibleCivilians.Length)];
-            if (enemy)
+            Transform civilian = missionData.possibleCivilians[UnityEngine.Random.Range(0, missionData.possibleCivilians.Length)];
+            if (civilian)
             {
-                GenerateCivilian(enemy);
+                GenerateCivilian(civilian);
             }
         }
     }
