@@ -83,7 +83,7 @@ public class Interaction : MonoBehaviour
 	{
 		// Cameras carrying SeCam are used only when Global.code.extention is set; otherwise a
 		// random camera is tried instead, and the current one stays until another is chosen.
-		if (cameras[index].GetComponent<SeCam>() && !Global.code.extention)
+		if ((bool)cameras[index].GetComponent<SeCam>() && !Global.code.extention)
 		{
 			SelectRandomCamera();
 			return;
